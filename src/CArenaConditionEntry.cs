@@ -1,0 +1,6 @@
+public class CArenaConditionEntry
+{
+	public int m_iArena;
+	public int m_iStep;
+	public int m_iLevel;
+}

@@ -1,0 +1,5 @@
+public class CUIContentEntry
+{
+	public int m_iID;
+	public string m_Text;
+}
