@@ -18,3 +18,15 @@ public abstract class GameTest
 		EngineHost.SceneBuilder = null;
 	}
 }
+
+/// <summary>CommonData loads its tables once a process; this makes the next ReadyToUse load them anew.</summary>
+public static class Data
+{
+	public static void Reload( CommonData.OPERATOR op )
+	{
+		CommonData.Operator = op;
+		typeof( CommonData ).GetField( "m_bReady", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic ).SetValue( null, false );
+		typeof( CommonData ).GetField( "m_sVersionInfo", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic ).SetValue( null, string.Empty );
+		Assert.True( CommonData.ReadyToUse );
+	}
+}
