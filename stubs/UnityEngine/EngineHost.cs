@@ -25,7 +25,7 @@ namespace UnityEngine
 		static Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
 
 		// input
-		internal static Vector2 s_MousePos;
+		internal static Vector2 s_MousePos, s_PressPos;
 		internal static bool s_bMouseHeld, s_bMouseDown, s_bMouseUp;
 		internal static Vector2 s_MouseDelta;
 		internal static List<KeyCode> s_KeysUp = new List<KeyCode>();
@@ -82,6 +82,7 @@ namespace UnityEngine
 		{
 			s_MouseDelta = Vector2.zero;
 			s_MousePos = new Vector2( x, y );
+			s_PressPos = s_MousePos;
 			s_bMouseHeld = true;
 			s_bMouseDown = true;
 		}

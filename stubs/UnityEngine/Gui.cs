@@ -178,10 +178,10 @@ namespace UnityEngine
 			return o;
 		}
 
-		/// <summary>The mouse in the coordinates of the current group, or null when clipped away.</summary>
-		static Vector2? _Mouse()
+		/// <summary>A point in the coordinates of the current group, or null when clipped away.</summary>
+		static Vector2? _Mouse( Vector2 screen )
 		{
-			Vector2 p = matrix.inverse.MultiplyPoint( Event.current.mousePosition );
+			Vector2 p = matrix.inverse.MultiplyPoint( screen );
 			Vector2 o = Vector2.zero;
 			foreach( Rect g in s_Groups )
 			{
@@ -202,14 +202,16 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>A release inside the rect of a press that was inside it too.</summary>
 		static bool _Hit( Rect position, EventType type )
 		{
 			if( !enabled || Event.current.type != type )
 			{
 				return false;
 			}
-			Vector2? p = _Mouse();
-			return p.HasValue && position.Contains( p.Value );
+			Vector2? p = _Mouse( Event.current.mousePosition );
+			Vector2? pressed = _Mouse( EngineHost.s_PressPos );
+			return p.HasValue && position.Contains( p.Value ) && pressed.HasValue && position.Contains( pressed.Value );
 		}
 
 		public static bool Button( Rect position, string text )
@@ -249,7 +251,7 @@ namespace UnityEngine
 			{
 				return false;
 			}
-			Vector2? p = _Mouse();
+			Vector2? p = _Mouse( Event.current.mousePosition );
 			return p.HasValue && position.Contains( p.Value );
 		}
 
