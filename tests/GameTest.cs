@@ -30,3 +30,30 @@ public static class Data
 		Assert.True( CommonData.ReadyToUse );
 	}
 }
+
+/// <summary>Starts the game the way the host does, as a fresh process would.</summary>
+public static class Game
+{
+	public static void Launch( CommonData.OPERATOR op, string scene = "LogoPage", string lang = "en_US.UTF-8" )
+	{
+		System.Environment.SetEnvironmentVariable( "LANG", lang );
+		CommonData.UseMADS = CommonData.UseTapjoy = CommonData.UseDynamicIAPDisplay = CommonData.Arena02 = false;
+		CommonData.CheckUpdate = CommonData.UseServerBonusAction = CommonData.UseCheatCode = false;
+		CommonData.UseTapjoyAD = true;
+		Data.Reload( op );
+		CommonData.URLAndroidOnlineVersion = string.Empty;
+		K1DBRequest.SetBulletin( null, null );
+		foreach( string flag in new string[] { "m_bFirst", "m_bFirstAuth" } )
+		{
+			typeof( LogoPage ).GetField( flag, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic ).SetValue( null, true );
+		}
+		EngineHost.SceneBuilder = Scenes.Build;
+		EngineHost.LoadFirstScene( scene );
+	}
+
+	/// <summary>The scene loaded last, by the object its page script sits on.</summary>
+	public static bool Shows( string page )
+	{
+		return GameObject.Find( page ) != null;
+	}
+}

@@ -162,7 +162,31 @@ namespace UnityEngine
 		public float length;
 	}
 
-	public class AnimationState
+	/// <summary>A reference into the engine that compares equal to null once its owner is destroyed.</summary>
+	public class TrackedReference
+	{
+		internal Object m_Owner;
+
+		public static implicit operator bool( TrackedReference r )
+		{
+			return !ReferenceEquals( r, null ) && r.m_Owner;
+		}
+
+		public static bool operator ==( TrackedReference a, TrackedReference b )
+		{
+			if( !a || !b )
+			{
+				return !a && !b;
+			}
+			return ReferenceEquals( a, b );
+		}
+
+		public static bool operator !=( TrackedReference a, TrackedReference b ) { return !( a == b ); }
+		public override bool Equals( object o ) { return ReferenceEquals( this, o ); }
+		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode( this ); }
+	}
+
+	public class AnimationState : TrackedReference
 	{
 		public string name;
 		public float time;
@@ -181,11 +205,11 @@ namespace UnityEngine
 			m_Clips[newName] = clip.length;
 		}
 
-		public bool isPlaying { get { return m_Current != null; } }
+		public bool isPlaying { get { return (object)m_Current != null; } }
 
 		public bool IsPlaying( string name )
 		{
-			return m_Current != null && m_Current.name == name;
+			return (object)m_Current != null && m_Current.name == name;
 		}
 
 		public bool Play( string name )
@@ -206,7 +230,7 @@ namespace UnityEngine
 				return null;
 			}
 			AnimationState state = _State( name );
-			if( mode == QueueMode.PlayNow || m_Current == null )
+			if( mode == QueueMode.PlayNow || (object)m_Current == null )
 			{
 				m_Queue.Clear();
 				m_Current = state;
@@ -227,6 +251,7 @@ namespace UnityEngine
 		AnimationState _State( string name )
 		{
 			AnimationState s = new AnimationState();
+			s.m_Owner = this;
 			s.name = name;
 			s.length = m_Clips[name];
 			return s;
@@ -241,7 +266,7 @@ namespace UnityEngine
 
 		internal override void _Tick( float dt )
 		{
-			if( m_Current == null || !enabled )
+			if( (object)m_Current == null || !enabled )
 			{
 				return;
 			}

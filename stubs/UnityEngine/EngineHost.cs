@@ -226,6 +226,14 @@ namespace UnityEngine
 				return c != 0 ? c : list.IndexOf( a ).CompareTo( list.IndexOf( b ) );
 			} );
 			s_Drawn = new List<string>();
+			foreach( GameObject go in s_Objects )
+			{
+				GUITexture gt = go && go.active ? go.GetComponent<GUITexture>() : null;
+				if( gt && gt.enabled && gt.texture && gt.color.a > 0f )
+				{
+					s_Drawn.Add( "[" + gt.texture.name + "]" );
+				}
+			}
 			Event.current = new Event();
 			Event.current.mousePosition = s_MousePos;
 			Event.current.type = s_bMouseUp ? EventType.MouseUp : s_bMouseDown ? EventType.MouseDown
