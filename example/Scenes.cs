@@ -63,6 +63,16 @@ public static class Scenes
 		return bg;
 	}
 
+	/// <summary>A menu's panel: a child object showing a texture.</summary>
+	static GameObject Panel( GameObject menu, string name, string texture )
+	{
+		GameObject panel = new GameObject( name );
+		panel.transform.parent = menu.transform;
+		GUITexture gt = panel.AddComponent<GUITexture>();
+		gt.texture = Tex( texture, 300, 400 );
+		return panel;
+	}
+
 	public static void LogoPage()
 	{
 		new GameObject( "SFXCamera" ).AddComponent<Camera>();
@@ -129,8 +139,11 @@ public static class Scenes
 			menu.Station[i] = station;
 		}
 		page.AddComponent<MainPageMenu>();
+		Panel( page, "MainMenuPanel", "main_menu" );
 		new GameObject( "mainpage_fire" );
-		new GameObject( "LevelMenu" ).AddComponent<LevelMenu>();
+		GameObject levels = new GameObject( "LevelMenu" );
+		levels.AddComponent<LevelMenu>();
+		Panel( levels, "LevelMenuPanel", "level_menu" ).active = false;
 	}
 
 	public static void OptionPage()

@@ -14,7 +14,7 @@ public class CUIOrbitMenu : MonoBehaviour
 	public GameObject[] Station = new GameObject[0];
 	public float m_fParticleSize = 1.0f;
 	public float m_fStationSpacing = 190.0f;
-	public float m_fDragStep = 60.0f;
+	public float m_fDragStep = 100.0f;
 	public int m_iGUIDepth = 0;
 	public OnChangeIndex m_fnOnChangeIndex = null;
 	public OnClick m_fnOnClick = null;
@@ -71,11 +71,11 @@ public class CUIOrbitMenu : MonoBehaviour
 		{
 			Vector2 delta = MGameInput.DeltaPosition;
 			m_fDrag += ( m_bHorizontal ? delta.x : delta.y ) / CUICommon.ScaleX;
-			if( Mathf.Abs( m_fDrag ) >= m_fDragStep )
+			while( Mathf.Abs( m_fDrag ) >= m_fDragStep )
 			{
 				m_bDragged = true;
 				int iStep = m_fDrag > 0.0f ? -1 : 1;
-				m_fDrag = 0.0f;
+				m_fDrag += iStep * m_fDragStep;
 				if( iFocusIndex + iStep >= 0 && iFocusIndex + iStep < Station.Length )
 				{
 					_SetFocus( iFocusIndex + iStep );

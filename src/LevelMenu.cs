@@ -1,12 +1,13 @@
 using UnityEngine;
 
-/// <summary>The menu of the campaign levels, shown from the main page's level station.</summary>
+/// <summary>The menu of the campaign levels: its child objects, shown or hidden together.</summary>
 public class LevelMenu : MonoBehaviour
 {
-	public bool m_bShow = false;
-
 	public void ShowMenu( bool bShow )
 	{
-		m_bShow = bShow;
+		for( int i = 0; i < transform.childCount; i++ )
+		{
+			transform.GetChild( i ).gameObject.SetActiveRecursively( bShow );
+		}
 	}
 }

@@ -1,12 +1,13 @@
 using UnityEngine;
 
-/// <summary>The main page's menu beside the stations: shown while the station menu is out.</summary>
+/// <summary>The main page's menu beside the stations: its child objects, shown or hidden together.</summary>
 public class MainPageMenu : MonoBehaviour
 {
-	public bool m_bShow = false;
-
 	public void ShowMenu( bool bShow )
 	{
-		m_bShow = bShow;
+		for( int i = 0; i < transform.childCount; i++ )
+		{
+			transform.GetChild( i ).gameObject.SetActiveRecursively( bShow );
+		}
 	}
 }
