@@ -1,10 +1,38 @@
 // Stand-in for the game server: player login, backups, the bulletin and the bonus actions, all
-// kept in memory. What the server holds (bulletin, actions) is set by whoever plays its operator.
+// kept in memory; answers come half a second later, as from a network. What the server holds
+// (bulletin, actions) is set by whoever plays its operator.
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using UnityEngine;
 
 public class K1DBRequest
 {
+	const float m_fLatency = 0.5f;
+
+	/// <summary>Carries the answers on an object that survives scene loads.</summary>
+	class Courier : MonoBehaviour
+	{
+	}
+
+	static void _Answer( Action<DBResultSet> callback, List<string[]> rows )
+	{
+		GameObject go = GameObject.Find( "K1DBRequest" );
+		if( go == null )
+		{
+			go = new GameObject( "K1DBRequest" );
+			UnityEngine.Object.DontDestroyOnLoad( go );
+			go.AddComponent<Courier>();
+		}
+		go.GetComponent<Courier>().StartCoroutine( _Later( callback, rows ) );
+	}
+
+	static IEnumerator _Later( Action<DBResultSet> callback, List<string[]> rows )
+	{
+		yield return new WaitForSeconds( m_fLatency );
+		callback( new DBResultSet( rows ) );
+	}
+
 	static bool m_bLoggedIn = false;
 	static Dictionary<string, string[]> m_mapBackup = new Dictionary<string, string[]>();
 	static List<string[]> m_Bulletin = new List<string[]>();
@@ -25,7 +53,7 @@ public class K1DBRequest
 	{
 		if( !IsLoggedInGameCenter )
 		{
-			UnityEngine.Debug.Log( "K1DBRequest.Login: not signed in" );
+			Debug.Log( "K1DBRequest.Login: not signed in" );
 			return;
 		}
 		string sPlayer = ( (IGameCenterAndroid)IGameCenter.Instance ).PlayerID;
@@ -38,7 +66,7 @@ public class K1DBRequest
 	public static void BackupSaveData( string name, string keylist, Action<DBResultSet> callback )
 	{
 		m_mapBackup[name] = new string[] { name, keylist, MPlayerPrefab.GetStringUnique( "CurrentPlayerName", string.Empty ) };
-		callback( new DBResultSet( new List<string[]> { new string[] { name, keylist } } ) );
+		_Answer( callback, new List<string[]> { new string[] { name, keylist } } );
 	}
 
 	/// <summary>Answers [name, keylist, player name], or no row when nothing is stored.</summary>
@@ -49,19 +77,19 @@ public class K1DBRequest
 		{
 			rows.Add( m_mapBackup[name] );
 		}
-		callback( new DBResultSet( rows ) );
+		_Answer( callback, rows );
 	}
 
 	/// <summary>The bulletin the server holds: [message, link] or no row.</summary>
 	public static void GetBulletin( Action<DBResultSet> callback )
 	{
-		callback( new DBResultSet( new List<string[]>( m_Bulletin ) ) );
+		_Answer( callback, new List<string[]>( m_Bulletin ) );
 	}
 
 	/// <summary>The bonus actions the server holds: rows of [name, value].</summary>
 	public static void GetServerAction( Action<DBResultSet> callback )
 	{
-		callback( new DBResultSet( new List<string[]>( m_Actions ) ) );
+		_Answer( callback, new List<string[]>( m_Actions ) );
 	}
 
 	/// <summary>For the server's operator: the bulletin to hand out (null message for none).</summary>

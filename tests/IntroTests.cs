@@ -42,14 +42,14 @@ public class IntroTests : GameTest
 		MPlayerPrefab.SetString( "FirstTime", "Done" );
 		Game.Launch( CommonData.OPERATOR.OPERATOR_IS );
 		K1DBRequest.SetBulletin( "Double silver this week", "http://news.local/week" );
-		EngineHost.Run( 4.5f );
+		EngineHost.Run( 5.0f );
 		Assert.Contains( "Double silver this week", EngineHost.Screen );
 		EngineHost.Tap( 512, 419 );
 		Assert.Contains( "ServerInterface.OpenURL http://news.local/week", EngineHost.Log );
 
 		K1DBRequest.SetBulletin( "Servers rest at noon", null );
 		CBulltinSystem.Instance.News();
-		EngineHost.Run( 0.1f );
+		EngineHost.Run( 0.6f );
 		Assert.Contains( "<" + CommonData.UIContent( 205002 ) + ">", EngineHost.Screen );
 		EngineHost.Tap( 512, 520 );
 		EngineHost.Frame();
