@@ -196,6 +196,10 @@ namespace UnityEngine
 			foreach( GameObject go in s_Objects )
 			{
 				go.m_bDestroyed = true;
+				foreach( Component c in go.m_Components )
+				{
+					c.m_bDestroyed = true;
+				}
 			}
 			s_Objects.Clear();
 			s_Destroyed.Clear();
