@@ -3,8 +3,8 @@ using System.Reflection;
 using UnityEngine;
 
 /// <summary>
-/// The layout of the pages: 1024 x 768 units scaled to the screen with the aspect kept (the rest
-/// letterboxed), and the drawing, font and language texture helpers they share.
+/// The layout of the pages: 1024 x 768 units scaled to the screen (letterboxed or stretched), and
+/// the drawing, font and language texture helpers they share.
 /// </summary>
 public class CUICommon
 {
@@ -12,18 +12,19 @@ public class CUICommon
 	public const float BaseY = 768.0f;
 
 	public static bool IsDrawSideMask = true;
-	static bool m_bLetterBox = false;
+	static bool m_bLetterBox = true;
 	static int m_iWindowID = 1000;
 	static Dictionary<string, Font> m_mapFont = new Dictionary<string, Font>();
 
+	/// <summary>With the letter box the layout keeps its aspect (one scale, the rest as bars); without it, it stretches.</summary>
 	public static float ScaleX
 	{
-		get { return Mathf.Min( Screen.width / BaseX, Screen.height / BaseY ); }
+		get { return m_bLetterBox ? Mathf.Min( Screen.width / BaseX, Screen.height / BaseY ) : Screen.width / BaseX; }
 	}
 
 	public static float ScaleY
 	{
-		get { return ScaleX; }
+		get { return m_bLetterBox ? ScaleX : Screen.height / BaseY; }
 	}
 
 	public static float OffsetX
