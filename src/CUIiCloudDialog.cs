@@ -26,11 +26,6 @@ public class CUIiCloudDialog : MonoBehaviour
 		dialog.m_bVisible = true;
 	}
 
-	public static bool IsVisible()
-	{
-		return CUICheckDialog.GetDialog<CUIiCloudDialog>().m_bVisible;
-	}
-
 	public static void UseDynamicFont( bool bUse )
 	{
 		CUICheckDialog.GetDialog<CUIiCloudDialog>().m_bDynamicFont = bUse;

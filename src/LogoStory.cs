@@ -16,7 +16,6 @@ public class LogoStory : MonoBehaviour
 	Texture m_tGrey;
 	Texture m_tSubtitle1;
 	Texture m_tSubtitle2;
-	int m_iStoryID = 0;
 	bool m_bOver = false;
 
 	public void SetTexture( Texture front, Texture grey, Texture subtitle1, Texture subtitle2 )
@@ -27,9 +26,9 @@ public class LogoStory : MonoBehaviour
 		m_tSubtitle2 = subtitle2;
 	}
 
+	/// <summary>The story board's id, for the log.</summary>
 	public void SetStoryID( int iID )
 	{
-		m_iStoryID = iID;
 		Debug.Log( "Story board " + iID );
 	}
 

@@ -54,11 +54,6 @@ public class MPlayerPrefab
 		return PlayerPrefs.GetInt( key, defaultValue );
 	}
 
-	public static int GetInt( string key )
-	{
-		return GetInt( key, 0 );
-	}
-
 	public static void SetInt( string key, int value )
 	{
 		PlayerPrefs.SetInt( key, value );
@@ -68,11 +63,6 @@ public class MPlayerPrefab
 	public static string GetString( string key, string defaultValue )
 	{
 		return PlayerPrefs.GetString( key, defaultValue );
-	}
-
-	public static string GetString( string key )
-	{
-		return GetString( key, string.Empty );
 	}
 
 	public static void SetString( string key, string value )

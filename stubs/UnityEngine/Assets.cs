@@ -84,14 +84,6 @@ namespace UnityEngine
 		{
 		}
 
-		public Material( Material source )
-		{
-			name = source.name;
-			m_Textures = new Dictionary<string, Texture>( source.m_Textures );
-			m_Colors = new Dictionary<string, Color>( source.m_Colors );
-			m_Scales = new Dictionary<string, Vector2>( source.m_Scales );
-		}
-
 		public Texture mainTexture
 		{
 			get { return GetTexture( "_MainTex" ); }
@@ -102,7 +94,6 @@ namespace UnityEngine
 		public void SetTexture( string prop, Texture tex ) { m_Textures[prop] = tex; }
 		public Texture GetTexture( string prop ) { Texture t; return m_Textures.TryGetValue( prop, out t ) ? t : null; }
 		public void SetColor( string prop, Color color ) { m_Colors[prop] = color; }
-		public Color GetColor( string prop ) { Color c; return m_Colors.TryGetValue( prop, out c ) ? c : Color.white; }
 		public void SetTextureScale( string prop, Vector2 scale ) { m_Scales[prop] = scale; }
 		public Vector2 GetTextureScale( string prop ) { Vector2 s; return m_Scales.TryGetValue( prop, out s ) ? s : Vector2.one; }
 	}
@@ -207,11 +198,6 @@ namespace UnityEngine
 
 		public bool isPlaying { get { return (object)m_Current != null; } }
 
-		public bool IsPlaying( string name )
-		{
-			return (object)m_Current != null && m_Current.name == name;
-		}
-
 		public bool Play( string name )
 		{
 			if( !m_Clips.ContainsKey( name ) )
@@ -240,12 +226,6 @@ namespace UnityEngine
 				m_Queue.Add( state );
 			}
 			return state;
-		}
-
-		public void Stop()
-		{
-			m_Current = null;
-			m_Queue.Clear();
 		}
 
 		AnimationState _State( string name )
@@ -302,12 +282,6 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public Material[] materials = new Material[0];
-		public bool enabled = true;
-
-		public Material material
-		{
-			get { return materials.Length > 0 ? materials[0] : null; }
-		}
 	}
 
 	public class ParticleRenderer : Renderer
@@ -428,7 +402,6 @@ namespace UnityEngine
 		}
 
 		public bool isDone { get { return Time.frameCount >= m_iDoneFrame; } }
-		public float progress { get { return isDone ? 1f : 0f; } }
 	}
 
 	/// <summary>Loads by path without extension from the Resources folder beside the program.</summary>

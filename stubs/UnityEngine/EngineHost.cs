@@ -422,19 +422,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal static Type _FindType( string name )
-		{
-			foreach( Assembly a in AppDomain.CurrentDomain.GetAssemblies() )
-			{
-				Type t = a.GetType( name );
-				if( t != null )
-				{
-					return t;
-				}
-			}
-			return null;
-		}
-
 		static MethodInfo _Method( Type type, string method )
 		{
 			string key = type.FullName + ":" + method;

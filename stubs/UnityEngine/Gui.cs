@@ -10,8 +10,6 @@ namespace UnityEngine
 
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-
 	public class Event
 	{
 		public static Event current = new Event();
@@ -27,11 +25,9 @@ namespace UnityEngine
 	public class GUIContent
 	{
 		public string text = string.Empty;
-		public Texture image;
 
 		public GUIContent() { }
 		public GUIContent( string text ) { this.text = text ?? string.Empty; }
-		public GUIContent( Texture image ) { this.image = image; }
 	}
 
 	public class GUIStyleState
@@ -97,12 +93,6 @@ namespace UnityEngine
 			maxWidth = max;
 		}
 
-		public Vector2 CalcSize( GUIContent content )
-		{
-			float min, max;
-			CalcMinMaxWidth( content, out min, out max );
-			return new Vector2( max, CalcHeight( content, 0 ) );
-		}
 	}
 
 	public class GUISkin : ScriptableObject
@@ -156,7 +146,6 @@ namespace UnityEngine
 		public static int depth;
 		public static GUISkin skin = s_DefaultSkin;
 		public static Color color = Color.white;
-		public static bool enabled = true;
 
 		internal static void _Reset()
 		{
@@ -164,7 +153,6 @@ namespace UnityEngine
 			depth = 0;
 			skin = s_DefaultSkin;
 			color = Color.white;
-			enabled = true;
 			s_Groups.Clear();
 		}
 
@@ -205,7 +193,7 @@ namespace UnityEngine
 		/// <summary>A release inside the rect of a press that was inside it too.</summary>
 		static bool _Hit( Rect position, EventType type )
 		{
-			if( !enabled || Event.current.type != type )
+			if( Event.current.type != type )
 			{
 				return false;
 			}
@@ -217,20 +205,6 @@ namespace UnityEngine
 		public static bool Button( Rect position, string text )
 		{
 			return Button( position, text, skin.button );
-		}
-
-		public static bool Button( Rect position, Texture image )
-		{
-			if( image )
-			{
-				_Draw( "[" + image.name + "]" );
-			}
-			return Button( position, string.Empty, GUIStyle.none );
-		}
-
-		public static bool Button( Rect position, GUIContent content, GUIStyle style )
-		{
-			return Button( position, content.text, style );
 		}
 
 		public static bool Button( Rect position, string text, GUIStyle style )
@@ -247,7 +221,7 @@ namespace UnityEngine
 		/// <summary>True on every frame the mouse is held inside; it leaves the event to others.</summary>
 		public static bool RepeatButton( Rect position, string text, GUIStyle style )
 		{
-			if( !enabled || !EngineHost.s_bMouseHeld )
+			if( !EngineHost.s_bMouseHeld )
 			{
 				return false;
 			}
@@ -265,32 +239,12 @@ namespace UnityEngine
 			_Draw( text );
 		}
 
-		public static void Label( Rect position, GUIContent content, GUIStyle style )
-		{
-			_Draw( content.text );
-		}
-
-		public static void Box( Rect position, string text )
-		{
-			_Draw( text );
-		}
-
-		public static void Box( Rect position, string text, GUIStyle style )
-		{
-			_Draw( text );
-		}
-
 		public static void DrawTexture( Rect position, Texture image )
 		{
 			if( image )
 			{
 				_Draw( "[" + image.name + "]" );
 			}
-		}
-
-		public static void DrawTexture( Rect position, Texture image, ScaleMode mode )
-		{
-			DrawTexture( position, image );
 		}
 
 		public static void BeginGroup( Rect position )

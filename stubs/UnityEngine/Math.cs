@@ -11,11 +11,9 @@ namespace UnityEngine
 
 		public static Vector2 zero { get { return new Vector2( 0, 0 ); } }
 		public static Vector2 one { get { return new Vector2( 1, 1 ); } }
-		public float magnitude { get { return (float)Math.Sqrt( x * x + y * y ); } }
 
 		public static Vector2 operator +( Vector2 a, Vector2 b ) { return new Vector2( a.x + b.x, a.y + b.y ); }
 		public static Vector2 operator -( Vector2 a, Vector2 b ) { return new Vector2( a.x - b.x, a.y - b.y ); }
-		public static Vector2 operator *( Vector2 a, float d ) { return new Vector2( a.x * d, a.y * d ); }
 		public static bool operator ==( Vector2 a, Vector2 b ) { return a.x == b.x && a.y == b.y; }
 		public static bool operator !=( Vector2 a, Vector2 b ) { return !( a == b ); }
 		public static implicit operator Vector2( Vector3 v ) { return new Vector2( v.x, v.y ); }
@@ -34,7 +32,6 @@ namespace UnityEngine
 
 		public static Vector3 zero { get { return new Vector3( 0, 0, 0 ); } }
 		public static Vector3 one { get { return new Vector3( 1, 1, 1 ); } }
-		public static Vector3 up { get { return new Vector3( 0, 1, 0 ); } }
 		public static Vector3 down { get { return new Vector3( 0, -1, 0 ); } }
 		public float magnitude { get { return (float)Math.Sqrt( x * x + y * y + z * z ); } }
 
@@ -47,7 +44,6 @@ namespace UnityEngine
 		public static Vector3 Scale( Vector3 a, Vector3 b ) { return new Vector3( a.x * b.x, a.y * b.y, a.z * b.z ); }
 		public static Vector3 operator +( Vector3 a, Vector3 b ) { return new Vector3( a.x + b.x, a.y + b.y, a.z + b.z ); }
 		public static Vector3 operator -( Vector3 a, Vector3 b ) { return new Vector3( a.x - b.x, a.y - b.y, a.z - b.z ); }
-		public static Vector3 operator -( Vector3 a ) { return new Vector3( -a.x, -a.y, -a.z ); }
 		public static Vector3 operator *( Vector3 a, float d ) { return new Vector3( a.x * d, a.y * d, a.z * d ); }
 		public static Vector3 operator *( float d, Vector3 a ) { return a * d; }
 		public static Vector3 operator /( Vector3 a, float d ) { return new Vector3( a.x / d, a.y / d, a.z / d ); }
@@ -74,12 +70,7 @@ namespace UnityEngine
 		public static Color white { get { return new Color( 1, 1, 1, 1 ); } }
 		public static Color black { get { return new Color( 0, 0, 0, 1 ); } }
 		public static Color red { get { return new Color( 1, 0, 0, 1 ); } }
-		public static Color green { get { return new Color( 0, 1, 0, 1 ); } }
-		public static Color blue { get { return new Color( 0, 0, 1, 1 ); } }
-		public static Color yellow { get { return new Color( 1, 0.92f, 0.016f, 1 ); } }
 		public static Color cyan { get { return new Color( 0, 1, 1, 1 ); } }
-		public static Color gray { get { return new Color( 0.5f, 0.5f, 0.5f, 1 ); } }
-		public static Color clear { get { return new Color( 0, 0, 0, 0 ); } }
 
 		public static bool operator ==( Color x, Color y ) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
 		public static bool operator !=( Color x, Color y ) { return !( x == y ); }
@@ -97,8 +88,6 @@ namespace UnityEngine
 			this.x = x; this.y = y; this.width = width; this.height = height;
 		}
 
-		public float xMin { get { return x; } }
-		public float yMin { get { return y; } }
 		public float xMax { get { return x + width; } }
 		public float yMax { get { return y + height; } }
 
@@ -139,11 +128,6 @@ namespace UnityEngine
 			return new Vector3( p.x * sx + tx, p.y * sy + ty, p.z * sz + tz );
 		}
 
-		public Vector3 MultiplyPoint3x4( Vector3 p )
-		{
-			return MultiplyPoint( p );
-		}
-
 		public Matrix4x4 inverse
 		{
 			get
@@ -158,9 +142,6 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public const float PI = (float)Math.PI;
-		public const float Infinity = float.PositiveInfinity;
-
 		public static float Abs( float f ) { return Math.Abs( f ); }
 		public static int Abs( int i ) { return Math.Abs( i ); }
 		public static float Min( float a, float b ) { return Math.Min( a, b ); }
@@ -169,14 +150,7 @@ namespace UnityEngine
 		public static int Max( int a, int b ) { return Math.Max( a, b ); }
 		public static float Clamp( float v, float min, float max ) { return v < min ? min : v > max ? max : v; }
 		public static int Clamp( int v, int min, int max ) { return v < min ? min : v > max ? max : v; }
-		public static float Clamp01( float v ) { return Clamp( v, 0f, 1f ); }
-		public static float Lerp( float a, float b, float t ) { return a + ( b - a ) * Clamp01( t ); }
-		public static float Sqrt( float f ) { return (float)Math.Sqrt( f ); }
-		public static float Sin( float f ) { return (float)Math.Sin( f ); }
-		public static float Cos( float f ) { return (float)Math.Cos( f ); }
 		public static int RoundToInt( float f ) { return (int)Math.Round( f ); }
-		public static int FloorToInt( float f ) { return (int)Math.Floor( f ); }
-		public static int CeilToInt( float f ) { return (int)Math.Ceiling( f ); }
 	}
 
 	/// <summary>Seeded, so runs repeat exactly.</summary>
@@ -185,8 +159,6 @@ namespace UnityEngine
 		static System.Random s_Random = new System.Random( 1 );
 
 		public static float value { get { return (float)s_Random.NextDouble(); } }
-		public static int Range( int min, int max ) { return max <= min ? min : s_Random.Next( min, max ); }
-		public static float Range( float min, float max ) { return min + ( max - min ) * value; }
 	}
 
 	public struct Ray

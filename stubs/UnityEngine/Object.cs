@@ -116,16 +116,6 @@ namespace UnityEngine
 			return copy;
 		}
 
-		public static Object Instantiate( Object original, Vector3 position, Quaternion rotation )
-		{
-			Object o = Instantiate( original );
-			if( o is GameObject )
-			{
-				( (GameObject)o ).transform.position = position;
-			}
-			return o;
-		}
-
 		static GameObject _CloneTree( GameObject src, Transform parent, Dictionary<object, object> map )
 		{
 			GameObject copy = new GameObject( src.name + "(Clone)", true );
@@ -242,8 +232,6 @@ namespace UnityEngine
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
 		/// <summary>Active itself and under active parents.</summary>
 		public bool active
@@ -259,8 +247,6 @@ namespace UnityEngine
 				}
 			}
 		}
-
-		public bool activeSelf { get { return m_bActive; } }
 
 		public void SetActiveRecursively( bool state )
 		{
@@ -286,11 +272,6 @@ namespace UnityEngine
 				EngineHost._Wake( c );
 			}
 			return c;
-		}
-
-		public Component AddComponent( string className )
-		{
-			return AddComponent( EngineHost._FindType( className ) );
 		}
 
 		public T GetComponent<T>() where T : Component
@@ -384,8 +365,6 @@ namespace UnityEngine
 		public Camera camera { get { return m_GameObject.camera; } }
 		public GUITexture guiTexture { get { return m_GameObject.guiTexture; } }
 		public Animation animation { get { return m_GameObject.animation; } }
-		public Renderer renderer { get { return m_GameObject.renderer; } }
-		public AudioSource audio { get { return m_GameObject.audio; } }
 
 		public T GetComponent<T>() where T : Component { return m_GameObject.GetComponent<T>(); }
 		public Component GetComponent( Type type ) { return m_GameObject.GetComponent( type ); }
@@ -450,21 +429,6 @@ namespace UnityEngine
 			return co;
 		}
 
-		public void StopAllCoroutines()
-		{
-			foreach( Coroutine co in EngineHost.s_Coroutines )
-			{
-				if( co.m_Owner == this )
-				{
-					co.m_bDone = true;
-				}
-			}
-		}
-
-		public static void print( object message )
-		{
-			Debug.Log( message );
-		}
 	}
 
 	public class Transform : Component

@@ -28,10 +28,6 @@ namespace UnityEngine
 			return op;
 		}
 
-		public static void OpenURL( string url )
-		{
-			Debug.Log( "OpenURL " + url );
-		}
 	}
 
 	public static class Time
@@ -40,7 +36,6 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
-		public static float timeScale = 1f;
 
 		internal static void _Advance( float step )
 		{
@@ -57,7 +52,7 @@ namespace UnityEngine
 		public static int height { get; internal set; } = 768;
 	}
 
-	public enum KeyCode { None, Escape, Return, Space, Backspace, F1, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12 }
+	public enum KeyCode { None, Escape, F12 }
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
@@ -134,7 +129,6 @@ namespace UnityEngine
 		static string _Unescape( string s ) { return s.Replace( "\\n", "\n" ).Replace( "\\t", "\t" ).Replace( "\\\\", "\\" ); }
 
 		public static void SetInt( string key, int value ) { _Values[key] = "i" + value; }
-		public static void SetFloat( string key, float value ) { _Values[key] = "f" + value.ToString( System.Globalization.CultureInfo.InvariantCulture ); }
 		public static void SetString( string key, string value ) { _Values[key] = "s" + value; }
 
 		public static int GetInt( string key, int defaultValue = 0 )
@@ -142,13 +136,6 @@ namespace UnityEngine
 			string v;
 			int i;
 			return _Values.TryGetValue( key, out v ) && v[0] == 'i' && int.TryParse( v.Substring( 1 ), out i ) ? i : defaultValue;
-		}
-
-		public static float GetFloat( string key, float defaultValue = 0f )
-		{
-			string v;
-			float f;
-			return _Values.TryGetValue( key, out v ) && v[0] == 'f' && float.TryParse( v.Substring( 1 ), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f ) ? f : defaultValue;
 		}
 
 		public static string GetString( string key, string defaultValue = "" )
