@@ -39,13 +39,23 @@ public class MPlayerPrefab
 		return names;
 	}
 
-	/// <summary>Names are kept with their type: "i:" or "s:" before the key.</summary>
-	static void _AddName( string typedName )
+	/// <summary>
+	/// Keeps the key's name with its type ("i:" or "s:" before the key), or drops it when typedName
+	/// is null; the list is written only when it changes.
+	/// </summary>
+	static void _SetName( string key, string typedName )
 	{
 		List<string> names = _Names();
-		names.Remove( "i:" + typedName.Substring( 2 ) );
-		names.Remove( "s:" + typedName.Substring( 2 ) );
-		names.Add( typedName );
+		if( typedName != null && names.Contains( typedName ) )
+		{
+			return;
+		}
+		names.Remove( "i:" + key );
+		names.Remove( "s:" + key );
+		if( typedName != null )
+		{
+			names.Add( typedName );
+		}
 		PlayerPrefs.SetString( m_sKeyNames, string.Join( "\n", names ) );
 	}
 
@@ -57,7 +67,7 @@ public class MPlayerPrefab
 	public static void SetInt( string key, int value )
 	{
 		PlayerPrefs.SetInt( key, value );
-		_AddName( "i:" + key );
+		_SetName( key, "i:" + key );
 	}
 
 	public static string GetString( string key, string defaultValue )
@@ -68,7 +78,7 @@ public class MPlayerPrefab
 	public static void SetString( string key, string value )
 	{
 		PlayerPrefs.SetString( key, value );
-		_AddName( "s:" + key );
+		_SetName( key, "s:" + key );
 	}
 
 	public static bool HasKey( string key )
@@ -79,10 +89,7 @@ public class MPlayerPrefab
 	public static void DeleteKey( string key )
 	{
 		PlayerPrefs.DeleteKey( key );
-		List<string> names = _Names();
-		names.Remove( "i:" + key );
-		names.Remove( "s:" + key );
-		PlayerPrefs.SetString( m_sKeyNames, string.Join( "\n", names ) );
+		_SetName( key, null );
 	}
 
 	public static void DeleteAll()
