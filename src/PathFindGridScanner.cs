@@ -84,6 +84,8 @@ public class PathFindGridScanner
 				continue;
 			
 			BoxCollider collider = obj.gameObject.GetComponent<BoxCollider>();
+			if(collider == null)
+				continue;
 			
 			float localScaleX = obj.localScale.x;
 			float localScaleY = obj.localScale.z;
@@ -142,15 +144,15 @@ public class PathFindGridScanner
 				{
 					for(int iX=iLeftX; iX != iRightX; iX++)
 					{
-						if(_ObstacleRayTest(collider, iX, iY))
+						if(iX >= 0 && iX < m_iGridSizeX && iY >= 0 && iY < m_iGridSizeY && _ObstacleRayTest(collider, iX, iY))
 						{
 							int gridX = iX;
 							int gridY = iY;
 							
 							// The list is filled from the xMax/yMax corner downward, so this
 							// counts back from Count. For example, gridX 0 and gridY 0 give 14400
-							// - 121 = 14279.
-							int index = m_arRectList.Count - ((gridY+1)*m_iGridSizeX + gridX + 1);
+							// - 1 = 14399.
+							int index = m_arRectList.Count - (gridY*m_iGridSizeX + gridX + 1);
 							m_arObstacleIndex.Add(index);
 						}
 					}	
@@ -303,12 +305,12 @@ public class PathFindGridScanner
 			{
 				for(int iX=iLeftX; iX != iRightX; iX++)
 				{
-					if(_ObstacleRayTest(collider, iX, iY))
+					if(iX >= 0 && iX < m_iGridSizeX && iY >= 0 && iY < m_iGridSizeY && _ObstacleRayTest(collider, iX, iY))
 					{
 						int gridX = iX;
 						int gridY = iY;
 						
-						int index = m_arRectList.Count - ((gridY+1)*m_iGridSizeX + gridX + 1);
+						int index = m_arRectList.Count - (gridY*m_iGridSizeX + gridX + 1);
 						arGridIndex.Add(index);
 					}
 				}	

@@ -16,7 +16,16 @@ public class ComponentTests : GameTest
 
 	static int _Cell( int x, int y )
 	{
-		return 14400 - ( ( y + 1 ) * 120 + x + 1 );
+		return 14400 - ( y * 120 + x + 1 );
+	}
+
+	static void _AssertOver( PathFindGridScanner scanner, List<int> cells, float xMin, float xMax, float zMin, float zMax )
+	{
+		foreach( int cell in cells )
+		{
+			Rect r = scanner.Index( cell );
+			Assert.True( r.xMax > xMin && r.x < xMax && r.yMax > zMin && r.y < zMax, "cell " + cell );
+		}
 	}
 
 	[Fact]
@@ -27,8 +36,15 @@ public class ComponentTests : GameTest
 		GameObject rock = _Child( colliders, "Rock", new Vector3( 3, 0, -2 ), new Vector3( 2, 1, 1 ), Vector3.one );
 		rock.AddComponent<SphereCollider>().radius = 0.5f;
 
+		GameObject map = new GameObject( "Map" );
+		GameObject obstacles = new GameObject( "Obstacles" );
+		obstacles.transform.parent = map.transform;
+		new GameObject( "Marker" ).transform.parent = obstacles.transform;
+		_Child( obstacles, "Wall", new Vector3( 5, 0, 5 ), Vector3.one, Vector3.one );
+
 		PathFindGridScanner scanner = new PathFindGridScanner();
-		scanner.Init( new GameObject( "Map" ), "" );
+		scanner.Init( map, "" );
+		Assert.Single( scanner.m_arObstacleList );
 
 		Assert.Equal( 14400, scanner.Size );
 		// the box spans x and z from -0.55 to 0.55: cells 56 to 63 both ways, but the corner cell
@@ -38,10 +54,19 @@ public class ComponentTests : GameTest
 		Assert.Contains( _Cell( 56, 56 ), boxCells );
 		Assert.Contains( _Cell( 63, 56 ), boxCells );
 		Assert.DoesNotContain( _Cell( 63, 63 ), boxCells );
+		_AssertOver( scanner, boxCells, -0.55f, 0.55f, -0.55f, 0.55f );
 		List<int> all = new List<int>( boxCells );
 		all.AddRange( scanner.CalObstacleGrid( rock ) );
 		Assert.Equal( all, scanner.m_arObstacleIndex );
 		Assert.Equal( new List<Vector3> { new Vector3( 3, 1, -2 ) }, scanner.m_arSphereObstacleList );
+
+		// a box over the grid's corner gives only the cells inside the grid
+		GameObject edge = new GameObject( "Edge" );
+		edge.transform.position = new Vector3( -10, 0, -10 );
+		edge.AddComponent<BoxCollider>().size = new Vector3( 1.1f, 1.1f, 1.1f );
+		List<int> edgeCells = scanner.CalObstacleGrid( edge );
+		Assert.NotEmpty( edgeCells );
+		_AssertOver( scanner, edgeCells, -10.55f, -9.45f, -10.55f, -9.45f );
 
 		Assert.Null( scanner.CalObstacleGrid( null ) );
 		Assert.Empty( scanner.CalObstacleGrid( new GameObject( "NoBox" ) ) );
