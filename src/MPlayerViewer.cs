@@ -182,6 +182,10 @@ public class MPlayerViewer : MonoBehaviour {
 			GL.End();
 			GL.PopMatrix();
 		}
+		else
+		{
+			Graphics.Blit( source, dest );
+		}
 	}
 			
 	private void _MouseLeftDown()

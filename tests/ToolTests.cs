@@ -38,6 +38,8 @@ public class ToolTests : GameTest
 		CMainPlayer pc = new GameObject( "Player" ).AddComponent<CMainPlayer>();
 		viewer.SetPlayer( pc );
 		Assert.Equal( 20f, pc.FaceDegree.y );
+		EngineHost.Frame();
+		Assert.Equal( 4, EngineHost.GLVertices.Count );
 
 		EngineHost.Press( 100, 300 );
 		EngineHost.Frame();

@@ -392,6 +392,19 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>Blit copies a texture into dest (null: the screen) as one full-viewport quad, kept like GL's.</summary>
+	public static class Graphics
+	{
+		public static void Blit( Texture source, RenderTexture dest )
+		{
+			RenderTexture.active = dest;
+			GL.Vertex3( 0f, 0f, 0f );
+			GL.Vertex3( 1f, 0f, 0f );
+			GL.Vertex3( 1f, 1f, 0f );
+			GL.Vertex3( 0f, 1f, 0f );
+		}
+	}
+
 	public class AsyncOperation : YieldInstruction
 	{
 		internal int m_iDoneFrame;
