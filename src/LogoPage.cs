@@ -455,11 +455,11 @@ public class LogoPage : MonoBehaviour
 				{
 					m_pStoryAnimeState = m_pStory.animation.CrossFadeQueued("fadeout", 0.3f, QueueMode.PlayNow );
 				}
-                else if(m_iPage == PageOrder.eISLogo || m_iPage == PageOrder.eClassify)
-                {
-                    m_pPage.FadeOut(0.5f);
-                }
 			}
+            else if(m_iPage == PageOrder.eISLogo || m_iPage == PageOrder.eClassify)
+            {
+                m_pPage.FadeOut(0.5f);
+            }
         }
 		
         if(m_iPage == PageOrder.eLogo)
@@ -606,7 +606,7 @@ public class LogoPage : MonoBehaviour
             break;
         case PageOrder.eStory3:
 			CUICommon.IsDrawSideMask = false;
-			if( m_eLanguage == CommonData.ELANG.LANG_ENG )
+			if( m_eLanguage == CommonData.ELANG.LANG_ENG && CommonData.Operator != CommonData.OPERATOR.OPERATOR_EU )
 			{
 				_CreateLogoStory(m_TStory[4], m_TStory[5], m_tStoryTxt[3], m_tStoryTxt[4], "story3");
 			}

@@ -27,6 +27,19 @@ public class IntroTests : GameTest
 	}
 
 	[Fact]
+	public void EuEnglishStoriesShowTheirOwnSubtitle()
+	{
+		Game.Launch( CommonData.OPERATOR.OPERATOR_EU );
+		EngineHost.Run( 4.5f );
+		foreach( string story in new string[] { "1", "2", "3" } )
+		{
+			Assert.Contains( "[story_" + story + "_sub01_EU]", EngineHost.Screen );
+			EngineHost.Tap( 500, 400 );
+			EngineHost.Run( 1.5f );
+		}
+	}
+
+	[Fact]
 	public void SecondLaunchGoesStraightToTheTitle()
 	{
 		MPlayerPrefab.SetString( "FirstTime", "Done" );
