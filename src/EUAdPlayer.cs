@@ -146,11 +146,15 @@ public class EUAdPlayer {
 		
 		if (m_bInit == false) Init();
 		
+#if !UNITY_EDITOR && UNITY_IPHONE
+		DisplayAdInlineIOS(iPadZone[zone].Zone, iPadZone[zone].Secret, iPhoneZone[zone].Zone, iPhoneZone[zone].Secret, x, y);
+#else
 		string android_zone = AndroidZone[zone].Zone;
 		string android_secret = AndroidZone[zone].Secret;
 
 		
 		DisplayAdInlineAndroid(android_zone, android_secret, x, y, Screen.width, Screen.height);
+#endif
 		
 	}
 	
@@ -160,10 +164,14 @@ public class EUAdPlayer {
 		
 		if (m_bInit == false) Init();
 		
+#if !UNITY_EDITOR && UNITY_IPHONE
+		DisplayAdOverlayIOS(iPadZone[zone].Zone, iPadZone[zone].Secret, iPhoneZone[zone].Zone, iPhoneZone[zone].Secret);
+#else
 		string android_zone = AndroidZone[zone].Zone;
 		string android_secret = AndroidZone[zone].Secret;
 		
 		DisplayAdOverlayAndroid(android_zone, android_secret);
+#endif
 	}
 	
 	public static void DisplayAdInlineAndroid(string android_zoneid, string android_secret, int x, int y, int w, int h) {
@@ -171,7 +179,9 @@ public class EUAdPlayer {
 		if (!CommonData.UseMADS) return;
 		if (m_bInit == false) Init();
 		
+#if !UNITY_EDITOR && UNITY_ANDROID
 		currentActivity.Call ("DisplayAdInline", android_zoneid, android_secret, x, y, w, h);
+#endif
 	}
 	
 	public static void DisplayAdOverlayAndroid(string android_zoneid, string android_secret) {
@@ -179,7 +189,9 @@ public class EUAdPlayer {
 		if (!CommonData.UseMADS) return;
 		if (m_bInit == false) Init();
 		
+#if !UNITY_EDITOR && UNITY_ANDROID
 		currentActivity.Call ("DisplayAdOverlay", android_zoneid, android_secret);
+#endif
 	}
 	
 	public static void DisplayAdInlineIOS(string ipad_zoneid, string ipad_secret, string iphone_zoneid, 
@@ -210,8 +222,12 @@ public class EUAdPlayer {
 		if (!CommonData.UseMADS) return;
 		if (m_bInit == false) Init();
 		
+#if !UNITY_EDITOR && UNITY_IPHONE
+		_CloseAds();
+#else
 		CloseAdInline();
 		CloseAdOverlay();
+#endif
 	}
 	
 	public static void ButtonRegister() {
@@ -219,7 +235,11 @@ public class EUAdPlayer {
 		if (!CommonData.UseMADS) return;
 		if (m_bInit == false) Init();
 		
+#if !UNITY_EDITOR && UNITY_ANDROID
 		currentActivity.Call ("ButtonRegister");
+#elif !UNITY_EDITOR && UNITY_IPHONE
+		_ButtonRegister();
+#endif
 	}
 	
 	public static void TestAD()
@@ -238,7 +258,9 @@ public class EUAdPlayer {
 		if (!CommonData.UseMADS) return;
 		if (m_bInit == false) Init();
 		
+#if !UNITY_EDITOR && UNITY_ANDROID
 		currentActivity.Call ("CloseAdInline");
+#endif
 	}
 	
 	public static void CloseAdOverlay() {
@@ -246,7 +268,9 @@ public class EUAdPlayer {
 		if (!CommonData.UseMADS) return;
 		if (m_bInit == false) Init();
 		
+#if !UNITY_EDITOR && UNITY_ANDROID
 		currentActivity.Call ("CloseAdOverlay");
+#endif
 	}
 	
 	public static void AppsFlyerTracking(APPSFLYER_EVENT afEvent) {
@@ -291,7 +315,11 @@ public class EUAdPlayer {
 		if (afEvent == APPSFLYER_EVENT.EVENT_COINS1120000)
 			eventName = "COINS1120000";
 		Debug.Log ("AppsFLyerSendTracking with event = " + eventName);
+#if !UNITY_EDITOR && UNITY_ANDROID
 		currentActivity.Call ("AppsFlyerSendTracking", eventName);
+#elif !UNITY_EDITOR && UNITY_IPHONE
+		_SendAppsFlyerTracking(eventName);
+#endif
 		
 	}
 	
