@@ -581,7 +581,7 @@ public class CommonData
         Application.LoadLevel("empty");
         Resources.UnloadUnusedAssets();
         Application.LoadLevel("Test");
-        m_sCurrentSceneName = Application.loadedLevelName;
+        m_sCurrentSceneName = "Test";
     }
 
 	//TapJoy
@@ -1267,7 +1267,7 @@ public class CommonData
 				break;
 			case OPERATOR.OPERATOR_INC:
 				allowed = CheckLang(lang, INC_ALLOWLANG);
-				if (allowed == false) return "INC";
+				if (allowed == false) return "ENG";
 				break; 
 			default:
                 return "ENG";

@@ -14,7 +14,7 @@ public class MRelease
 			{
 				if( !f.IsStatic )
 				{
-					if( f.FieldType.IsSubclassOf( typeof( object ) ) )
+					if( !f.FieldType.IsValueType )
 					{
 						f.SetValue( obj, null );
 					}

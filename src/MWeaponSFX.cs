@@ -57,6 +57,7 @@ public class MWeaponSFX : MonoBehaviour
 			if( objDragAtk )
 			{
 				objDragAtk.transform.parent = objWeaponParent.transform;
+				objDragAtk.active = bActive;
 			}
 		}
 	}

@@ -543,7 +543,7 @@ public class MainPage : MonoBehaviour
 			m_BonusStyle.normal.textColor = Color.cyan;
 			CUICommon.DrawLabel(new Rect(m_BonusRect.x + 10, m_BonusRect.y + 20, 64, 64), t_content, m_BonusStyle);
 			tgs.normal.textColor = Color.cyan;
-			CUICommon.DrawLabel(new Rect(m_BonusTextRect.x + 10, m_BonusTextRect.y + 20 + 2, 64, 64), n_content, tgs);
+			CUICommon.DrawLabel(new Rect(m_BonusTextRect.x + 10, m_BonusTextRect.y + 20, 64, 64), n_content, tgs);
 
 		}
 	}

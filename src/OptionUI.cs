@@ -238,6 +238,7 @@ public class OptionUI : MonoBehaviour
                 MutiLanguage.SetNextLanguage(true);
                 CUICommon.ClearFonts();
                 CUICommon.AutoReplaceAllFontsAndTextures(this, m_sDefaultPath);
+                m_bIsUIAboutInitialized = false;
             }
             if (GUI.Button(new Rect(rGrid.x + rGrid.width - 118, rGrid.y + 15, m_tLeftArrow.width + 20, m_tLeftArrow.height + 20), 
                 string.Empty, "LanguageRightArrow"))
@@ -245,6 +246,7 @@ public class OptionUI : MonoBehaviour
                 MutiLanguage.SetNextLanguage(false);
                 CUICommon.ClearFonts();
                 CUICommon.AutoReplaceAllFontsAndTextures(this, m_sDefaultPath);
+                m_bIsUIAboutInitialized = false;
             }
         }
 
