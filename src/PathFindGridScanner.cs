@@ -144,7 +144,7 @@ public class PathFindGridScanner
 				{
 					for(int iX=iLeftX; iX != iRightX; iX++)
 					{
-						if(iX >= 0 && iX < m_iGridSizeX && iY >= 0 && iY < m_iGridSizeY && _ObstacleRayTest(collider, iX, iY))
+						if(_ObstacleRayTest(collider, iX, iY))
 						{
 							int gridX = iX;
 							int gridY = iY;
@@ -197,6 +197,9 @@ public class PathFindGridScanner
 	bool _ObstacleRayTest(BoxCollider box, int grid_x, int grid_y)
 	{
 		if(box == null)
+			return false;
+		// Margin cells outside the grid have no index.
+		if(grid_x < 0 || grid_x >= m_iGridSizeX || grid_y < 0 || grid_y >= m_iGridSizeY)
 			return false;
 		
 		float gridSizeX = m_arRectList[0].width;
@@ -305,7 +308,7 @@ public class PathFindGridScanner
 			{
 				for(int iX=iLeftX; iX != iRightX; iX++)
 				{
-					if(iX >= 0 && iX < m_iGridSizeX && iY >= 0 && iY < m_iGridSizeY && _ObstacleRayTest(collider, iX, iY))
+					if(_ObstacleRayTest(collider, iX, iY))
 					{
 						int gridX = iX;
 						int gridY = iY;
