@@ -13,7 +13,7 @@ public class CameraLineMaker : MonoBehaviour {
 	{
 		public Vector3	m_Start;
 		public Vector3	m_End;
-		public Color	m_Coolr;
+		public Color	m_Color;
 	}
 
 	/// <summary>
@@ -44,7 +44,7 @@ public class CameraLineMaker : MonoBehaviour {
 		LineInfo comLine = new LineInfo();
 		comLine.m_Start 	= st;
 		comLine.m_End	= ed;
-		comLine.m_Coolr	= color;
+		comLine.m_Color	= color;
 		// The lock matches the one in _ProcessGL, so adding and draining the list never overlap.
 		lock(m_LineList)
 		{
@@ -61,7 +61,7 @@ public class CameraLineMaker : MonoBehaviour {
 		{
 			foreach(LineInfo line in m_LineList)
 			{
-				GL.Color(line.m_Coolr);
+				GL.Color(line.m_Color);
 				GL.Vertex3(line.m_Start.x, line.m_Start.y, line.m_Start.z);
 				GL.Vertex3(line.m_End.x, line.m_End.y, line.m_End.z);
 			}
