@@ -29,7 +29,7 @@ public class Texture2DExt {
     private static JSONObject _jso;
     private static JSONObject _jsoTexture;
     
-    private static JSONObject _findText( string sResourcePath )
+    private static JSONObject _findTexture( string sResourcePath )
     {
         if( _jsoTexture.HasField( sResourcePath ) )
         {
@@ -42,7 +42,7 @@ public class Texture2DExt {
     {
         // Lookups only match lower-case keys.
         sResourcePath = sResourcePath.ToLower();
-        JSONObject jo = _findText( sResourcePath );
+        JSONObject jo = _findTexture( sResourcePath );
         
         if( jo != null )
         {
@@ -67,7 +67,7 @@ public class Texture2DExt {
     public static int HeightOrg( string sResourcePath )
     {
         sResourcePath = sResourcePath.ToLower();
-        JSONObject jo = _findText( sResourcePath );
+        JSONObject jo = _findTexture( sResourcePath );
         
         if( jo != null )
         {
