@@ -42,15 +42,15 @@ public class MWeaponSFX : MonoBehaviour
 
 		bMixed = is_knight;
 
-		string dumpName = "trail_dummy";// 拖尾
+		string dummyName = "trail_dummy";// 拖尾
 		if( bMixed )
 		{
-			dumpName = "mixed_trail_dummy";
+			dummyName = "mixed_trail_dummy";
 		}
 
 		// If no object carries the tag, nothing is created and objDragAtk keeps the destroyed
 		// reference.
-		GameObject objWeaponParent = GameObject.FindGameObjectWithTag( dumpName );
+		GameObject objWeaponParent = GameObject.FindGameObjectWithTag( dummyName );
 		if( objWeaponParent )
 		{
 			objDragAtk = ( GameObject )Instantiate( dragAtkPrefab );
