@@ -69,7 +69,7 @@ public class CommonData
     public static bool MainPageLite = false;
     public static bool DownloadBulletin = true;
     public static bool LastVersion = true;
-    public static bool useiClound = false;
+    public static bool useiCloud = false;
     public static bool UseMADS = false;
     public static bool UseTapjoy = false;
     public static bool UseTapjoyAD = true;
@@ -635,7 +635,7 @@ public class CommonData
                 GooglePlayIAB.PublicKey = GooglePlay.PublicKey;
                 break;
             case OPERATOR.OPERATOR_GENERAL:
-                useiClound = true;
+                useiCloud = true;
 
                 if (PaymentMethod.ContainsKey(EPayment.GOOGLEPLAY)==false)
                 {
