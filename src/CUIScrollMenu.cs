@@ -21,7 +21,7 @@ public class CUIScrollMenu : MonoBehaviour
 	/// <summary>The last touch scrolled the menu (a tap then is not a click).</summary>
 	public bool bDragged = false;
 	/// <summary>No snapping to a whole row when a drag ends.</summary>
-	public bool bNoPeposition = false;
+	public bool bNoReposition = false;
 	/// <summary>Draggable even when all the rows fit in the frame.</summary>
 	public bool bAlwaysDraggableY = false;
 
@@ -69,7 +69,7 @@ public class CUIScrollMenu : MonoBehaviour
 		else if( m_bTouching && MGameInput.IsTouchEnd() )
 		{
 			m_bTouching = false;
-			if( bDragged && !bNoPeposition && !bLocked && m_fGridHeight > 0.0f )
+			if( bDragged && !bNoReposition && !bLocked && m_fGridHeight > 0.0f )
 			{
 				GotoRow( Mathf.RoundToInt( m_fScroll / m_fGridHeight ) );
 			}

@@ -68,7 +68,7 @@ public class OptionUI : MonoBehaviour
         }
         m_uiOptionMenu.m_fnOnGUI = OnGUI_OptionMenu;
         m_uiAboutContent.m_fnOnGUI = OnGUI_AboutContent;
-        m_uiAboutContent.bNoPeposition = true;
+        m_uiAboutContent.bNoReposition = true;
         m_uiAboutContent.bAlwaysDraggableY = true;
         m_tForeground = Resources.Load(m_sForeground) as Texture;
         MProfile.Create();
