@@ -60,7 +60,7 @@ public class PathFindGridScanner
 		{
 			for(int iX=0; iX<m_iGridSizeX; iX++)
 			{
-				int index = (iY * (int)(m_iGridSizeX+1)) + iX;
+				int index = (iY * (m_iGridSizeX+1)) + iX;
 				float width = mesh.mesh.vertices[index].x - mesh.mesh.vertices[index+1].x;
 				float height = mesh.mesh.vertices[index].z - mesh.mesh.vertices[index+(m_iGridSizeX+1)].z;
 			
@@ -146,13 +146,10 @@ public class PathFindGridScanner
 					{
 						if(_ObstacleRayTest(collider, iX, iY))
 						{
-							int gridX = iX;
-							int gridY = iY;
-							
 							// The list is filled from the xMax/yMax corner downward, so this
-							// counts back from Count. For example, gridX 0 and gridY 0 give 14400
+							// counts back from Count. For example, iX 0 and iY 0 give 14400
 							// - 1 = 14399.
-							int index = m_arRectList.Count - (gridY*m_iGridSizeX + gridX + 1);
+							int index = m_arRectList.Count - (iY*m_iGridSizeX + iX + 1);
 							m_arObstacleIndex.Add(index);
 						}
 					}	
@@ -243,8 +240,6 @@ public class PathFindGridScanner
 		{
 			for(int iX=0; iX<rowSize; iX++)
 			{
-				int index = (iY * (rowSize+1)) + iX;
-				
 				float gridWidth = rc.width / rowSize;
 				float gridHeight = rc.height / colSize;
 				
@@ -259,7 +254,7 @@ public class PathFindGridScanner
 		m_iGridSizeY = colSize;
 	}
 	
-	public void Init(GameObject gameObj, string scanCameObjName)
+	public void Init(GameObject gameObj, string scanGameObjName)
 	{
 		// With 20 units across 120 cells, each cell is about 0.1667 wide.
 		_MakeBaseGrid(new Rect(-10f, -10f, 20f, 20f), 120, 120);
@@ -267,8 +262,8 @@ public class PathFindGridScanner
 		// "Collider" is always scanned, and the named object is scanned as well when a name is
 		// given.
 		_ScanObstacleInGameObject("Collider");
-		if(scanCameObjName.Length > 0)
-			_ScanObstacleInGameObject(scanCameObjName);
+		if(scanGameObjName.Length > 0)
+			_ScanObstacleInGameObject(scanGameObjName);
 		else
 			_ScanObstacle(gameObj);
 	}
@@ -310,10 +305,7 @@ public class PathFindGridScanner
 				{
 					if(_ObstacleRayTest(collider, iX, iY))
 					{
-						int gridX = iX;
-						int gridY = iY;
-						
-						int index = m_arRectList.Count - (gridY*m_iGridSizeX + gridX + 1);
+						int index = m_arRectList.Count - (iY*m_iGridSizeX + iX + 1);
 						arGridIndex.Add(index);
 					}
 				}	
