@@ -101,7 +101,6 @@ public class LogoPage : MonoBehaviour
 			}
 			else if( CommonData.Operator == CommonData.OPERATOR.OPERATOR_EU )
 			{
-				string sLanguage = ServerInterface.GetLanguage();
 				MutiLanguage.SetCurLanguage( "ENG" );
 			}
 			else if( CommonData.Operator == CommonData.OPERATOR.OPERATOR_WO )
@@ -240,11 +239,11 @@ public class LogoPage : MonoBehaviour
 		
 		m_pLogo = (GUITexture)GetComponent( typeof( GUITexture ) );
 		m_FadeColor = m_pLogo.color;
-        m_pBackground = ( (GameObject)GameObject.Find( "Background" ) ).GetComponent<GUITexture>();
+        m_pBackground = GameObject.Find( "Background" ).GetComponent<GUITexture>();
                 
 		m_tWarningBG = (Texture)Resources.Load( "Common/alpha_60", typeof( Texture ) );       
         
-        if ( (bool)m_Skin )
+        if ( m_Skin )
         {
 			GUIStyle pStyle = m_Skin.FindStyle( "Warning" );
             if( pStyle != null )
@@ -437,7 +436,7 @@ public class LogoPage : MonoBehaviour
             // This full-screen invisible button is declared after the PlayStory and Record
             // buttons. IMGUI gives the click to the earlier buttons first; any other tap leaves
             // the title.
-            if ( GUI.Button( new Rect( 0.0f, 0.0f, 1024.0f, 768.0f ), string.Empty, GUIStyle.none ) )
+            if ( GUI.Button( new Rect( 0.0f, 0.0f, CUICommon.BaseX, CUICommon.BaseY ), string.Empty, GUIStyle.none ) )
 			{
                 _ClosePage();
 				m_pPage.FadeOut(1.0f);
@@ -445,7 +444,7 @@ public class LogoPage : MonoBehaviour
 				SEPlayerManager.PlayOverScene("ui_click_02", 1.0f, false, m_pSFXCamera.transform.position);
             }
         }
-        else if( GUI.Button( new Rect( 0.0f, 0.0f, 1024.0f, 768.0f ), string.Empty, GUIStyle.none ) )
+        else if( GUI.Button( new Rect( 0.0f, 0.0f, CUICommon.BaseX, CUICommon.BaseY ), string.Empty, GUIStyle.none ) )
         {
 			if(m_iPage == PageOrder.eStory1 || m_iPage == PageOrder.eStory2 || m_iPage == PageOrder.eStory3)
 			{
@@ -469,8 +468,8 @@ public class LogoPage : MonoBehaviour
 				// The logo zooms in from its 1024x422 base rect. With fFadeFactor 0 and speed 30,
 				// the x offset is -512*s + (-512)*30*s; at factor 1 it settles at -512*s. Widths
 				// 1024 and 960 draw unscaled.
-				float fScale = (float)Screen.width / 1024.0f;
-				float fScaleH = (float)Screen.height / 768.0f;
+				float fScale = Screen.width / CUICommon.BaseX;
+				float fScaleH = Screen.height / CUICommon.BaseY;
 				if(Screen.width == 1024 || Screen.width == 960) 
 				{
 					fScale = 1.0f;
@@ -661,7 +660,7 @@ public class LogoPage : MonoBehaviour
 	void _CreateLogoStory(Texture front, Texture grey, Texture subtitle1, Texture subtitle2, string anime)
 	{
 		m_pStory = (GameObject)Instantiate(m_pfLogoStory);
-		LogoStory pLogoStory = m_pStory.GetComponent<LogoStory>() as LogoStory;
+		LogoStory pLogoStory = m_pStory.GetComponent<LogoStory>();
 		if (pLogoStory) 
 		{
 			pLogoStory.SetTexture(front, grey, subtitle1, subtitle2);
@@ -773,7 +772,7 @@ public class LogoPage : MonoBehaviour
 		
         // With no link, the popup shows a single button and no callback. With a link, it shows two
         // buttons and opens the URL on confirm.
-        if( m_sBulltinURL == null || m_sBulltinURL == string.Empty || m_sBulltinURL == string.Empty )
+        if( m_sBulltinURL == null || m_sBulltinURL == string.Empty )
         {
 			CUICheckDialog.Popup( CommonData.m_pUIContentTable.m_mapEntry[ 205001 ].m_Text, msg, 
 				null, 
