@@ -31,7 +31,7 @@ public class LogoPage : MonoBehaviour
     GameObject m_pSFXLogoSpot;
     GameObject m_pSFXLight;    
 	
-    PageOrder m_iPage = PageOrder.eStory1;
+    PageOrder m_ePage = PageOrder.eStory1;
     Color		m_FadeColor = new Color(1.0f, 1.0f, 1.0f, 1.0f);
 	public float		m_fLogoSpeed = 30.0f;
     float       m_fUpdateInterval = 0.5f;
@@ -355,7 +355,7 @@ public class LogoPage : MonoBehaviour
 		
 		// The title page waits 180 s, as set in _SetPage. At 0, m_bRestart makes the exit path
 		// replay the story instead of leaving the scene.
-		if(m_iPage == PageOrder.eLogo)
+		if(m_ePage == PageOrder.eLogo)
 		{
 			if(m_pPage.state == CUIFadeInOut.State.Show)
 			{
@@ -372,7 +372,7 @@ public class LogoPage : MonoBehaviour
 				}
 			}
 		}
-		else if(m_iPage == PageOrder.eISLogo || m_iPage == PageOrder.eClassify)
+		else if(m_ePage == PageOrder.eISLogo || m_ePage == PageOrder.eClassify)
 		{
 			if(m_pPage.state == CUIFadeInOut.State.Show)
 			{
@@ -410,7 +410,7 @@ public class LogoPage : MonoBehaviour
 		GUI.matrix = CUICommon.GUIMatrix;		
 		m_FadeColor.a = fFadeFactor;
         
-        if(m_iPage == PageOrder.eLogo)
+        if(m_ePage == PageOrder.eLogo)
         {
             CUICommon.DrawLabel( m_rWarning, CommonData.UIContent( 20000 ), "Warning" );
 
@@ -446,7 +446,7 @@ public class LogoPage : MonoBehaviour
         }
         else if( GUI.Button( new Rect( 0.0f, 0.0f, CUICommon.BaseX, CUICommon.BaseY ), string.Empty, GUIStyle.none ) )
         {
-			if(m_iPage == PageOrder.eStory1 || m_iPage == PageOrder.eStory2 || m_iPage == PageOrder.eStory3)
+			if(m_ePage == PageOrder.eStory1 || m_ePage == PageOrder.eStory2 || m_ePage == PageOrder.eStory3)
 			{
 				// The first tap on a story queues its fade-out. Further taps are ignored while
 				// m_pStoryAnimeState is set.
@@ -455,13 +455,13 @@ public class LogoPage : MonoBehaviour
 					m_pStoryAnimeState = m_pStory.animation.CrossFadeQueued("fadeout", 0.3f, QueueMode.PlayNow );
 				}
 			}
-            else if(m_iPage == PageOrder.eISLogo || m_iPage == PageOrder.eClassify)
+            else if(m_ePage == PageOrder.eISLogo || m_ePage == PageOrder.eClassify)
             {
                 m_pPage.FadeOut(0.5f);
             }
         }
 		
-        if(m_iPage == PageOrder.eLogo)
+        if(m_ePage == PageOrder.eLogo)
 		{
 			if(m_pPage.state == CUIFadeInOut.State.FadeIn)
 			{
@@ -497,7 +497,7 @@ public class LogoPage : MonoBehaviour
 				CUICommon.DrawTexture(m_tStartGame[1], new Vector2(309f, 500f));					
 			}
         }
-        else if(m_iPage == PageOrder.eISLogo || m_iPage == PageOrder.eClassify)
+        else if(m_ePage == PageOrder.eISLogo || m_ePage == PageOrder.eClassify)
         {
             // When the logo or age-rating fade-out finishes, control moves to the version check.
             if ( m_pPage.state == CUIFadeInOut.State.FadeOut && fFadeFactor == 0.0f )
@@ -522,9 +522,9 @@ public class LogoPage : MonoBehaviour
     /// </summary>
     void _SetPage( PageOrder page )
     {
-        m_iPage = page;
+        m_ePage = page;
         
-        switch( m_iPage )
+        switch( m_ePage )
         {
 		case PageOrder.eISLogo:            
 			{
@@ -666,7 +666,7 @@ public class LogoPage : MonoBehaviour
 			pLogoStory.SetTexture(front, grey, subtitle1, subtitle2);
 			// The story id comes from the enum value: eStory1 = 3, so it yields 4. The ids
 			// therefore depend on the enum order as well.
-			pLogoStory.SetStoryID((int)m_iPage+1);	// StoryBoard id
+			pLogoStory.SetStoryID((int)m_ePage+1);	// StoryBoard id
 			pLogoStory.m_fnOnFadeOut = OnStoryFadeOut;
 			pLogoStory.m_fnOnOver = OnStoryOver;
 		}
@@ -677,7 +677,7 @@ public class LogoPage : MonoBehaviour
 	void _ClosePage()
 	{
 		SEPlayerManager.StopAll();
-		if( m_iPage == PageOrder.eLogo )
+		if( m_ePage == PageOrder.eLogo )
 		{					
             // The logo effects exist only on the title page. They are destroyed here, and
             // _PlayStory recreates them from Resources.
@@ -731,7 +731,7 @@ public class LogoPage : MonoBehaviour
 	{
 		// Story pages advance by enum arithmetic, so eStory1..eStory3 and eLogo must stay
 		// consecutive in PageOrder. Reordering the enum would break the intro chain.
-		_SetPage( m_iPage + 1 );
+		_SetPage( m_ePage + 1 );
 	}
     
     void _OnVersionCheck( bool result )
