@@ -74,8 +74,7 @@ public class MainPage : MonoBehaviour
 	{
 		MPlayerPrefab.CheckInit();
 
-		System.String strENG_ContentPath = "ScenePageData/MainPage/ENG/";
-		System.String strLocalize_ContentPath = "ScenePageData/MainPage/" + MutiLanguage.GetCurLanguage();
+		string strENG_ContentPath = "ScenePageData/MainPage/ENG/";
 
 		CUICommon.AutoReplaceAllFontsAndTextures(this, strENG_ContentPath);
 
@@ -253,32 +252,27 @@ public class MainPage : MonoBehaviour
 		Debug.Log("MainPage=> FromPage = " + fromPage);
 
 		Debug.Log("MainPage=> Display MainMenu Inline");
-		EUAdPlayer.ADZONE EUADZONE = EUAdPlayer.ADZONE.ZONE_MAINMENU_INLINE;
-		EUAdPlayer.DisplayAdInline(EUADZONE, 0, 0);
+		EUAdPlayer.DisplayAdInline(EUAdPlayer.ADZONE.ZONE_MAINMENU_INLINE, 0, 0);
 
 		if (fromPage == "ShopPage")
 		{
 			Debug.Log("MainPage=> From ShopPage to MainPage, display ZONE_STOREOVERLAY_OVERLAY");
-			EUAdPlayer.ADZONE ADZONE = EUAdPlayer.ADZONE.ZONE_STOREOVERLAY_OVERLAY;
-			EUAdPlayer.DisplayAdOverlay(ADZONE);
+			EUAdPlayer.DisplayAdOverlay(EUAdPlayer.ADZONE.ZONE_STOREOVERLAY_OVERLAY);
 		}
 		if (fromPage == "FriendPage")
 		{
 			Debug.Log("MainPage=> From FriendPage to MainPage, display ZONE_FRIENDACHIEVEOVERLAY_OVERLAY");
-			EUAdPlayer.ADZONE ADZONE = EUAdPlayer.ADZONE.ZONE_FRIENDACHIEVEOVERLAY_OVERLAY;
-			EUAdPlayer.DisplayAdOverlay(ADZONE);
+			EUAdPlayer.DisplayAdOverlay(EUAdPlayer.ADZONE.ZONE_FRIENDACHIEVEOVERLAY_OVERLAY);
 		}
 		if (fromPage == "AchievementViewPage")
 		{
 			Debug.Log("MainPage=> From AchievementViewPage to MainPage, display ZONE_FRIENDACHIEVEOVERLAY_OVERLAY");
-			EUAdPlayer.ADZONE ADZONE = EUAdPlayer.ADZONE.ZONE_FRIENDACHIEVEOVERLAY_OVERLAY;
-			EUAdPlayer.DisplayAdOverlay(ADZONE);
+			EUAdPlayer.DisplayAdOverlay(EUAdPlayer.ADZONE.ZONE_FRIENDACHIEVEOVERLAY_OVERLAY);
 		}
 		if (fromPage == "OptionPage")
 		{
 			Debug.Log("MainPage=> From OptionPage to MainPage, display ZONE_OPTIONMENU_OVERLAY");
-			EUAdPlayer.ADZONE ADZONE = EUAdPlayer.ADZONE.ZONE_OPTIONMENU_OVERLAY;
-			EUAdPlayer.DisplayAdOverlay(ADZONE);
+			EUAdPlayer.DisplayAdOverlay(EUAdPlayer.ADZONE.ZONE_OPTIONMENU_OVERLAY);
 		}
 
 		// Marks this page as the origin so the next page can tell where the player came from; the
@@ -408,13 +402,12 @@ public class MainPage : MonoBehaviour
 		}
 
 		// Flags are reset every GUI call because the focused station can change between frames.
-		for (int i = 0; i < 3; ++i)
+		for (int i = 0; i < m_bBonus.Length; ++i)
 		{
 			m_bBonus[i] = false;
 		}
 
 		int	nCount = 0;
-		int n_index = 0;
 
 		float silver = 0.0f;
 		float exp = 0.0f;
@@ -446,7 +439,6 @@ public class MainPage : MonoBehaviour
 				fp = server.Camelot_Fp_Bonus;
 				nCount++;
 			}
-			n_index = 0;
 		}
 		else if (m_menuH.iFocusIndex == 1)
 		{
@@ -470,7 +462,6 @@ public class MainPage : MonoBehaviour
 				fp = server.Arena_Fp_Bonus;
 				nCount++;
 			}
-			n_index = 1;
 		}
 		else if (m_menuH.iFocusIndex == 2)
 		{
@@ -494,7 +485,6 @@ public class MainPage : MonoBehaviour
 				fp = server.Arena02_Fp_Bonus;
 				nCount++;
 			}
-			n_index = 2;
 		}
 		else if (m_menuH.iFocusIndex == 3)
 		{
@@ -505,12 +495,10 @@ public class MainPage : MonoBehaviour
 			return;
 		}
 
-		int n_start_msg = 0;
-
 		if (m_bPopMenuAppeared)
 		{
-			System.String n_content = string.Empty;
-			System.String t_content = string.Empty;
+			string n_content = string.Empty;
+			string t_content = string.Empty;
 
 			// When several bonuses are active, only the last one set (fp, then exp, then silver)
 			// is drawn.
@@ -536,14 +524,14 @@ public class MainPage : MonoBehaviour
 			// text.
 			m_BonusStyle.normal.textColor = Color.black;
 			CUICommon.DrawLabel(new Rect(m_BonusRect.x + 10 + 2, m_BonusRect.y + 20 + 2, 64, 64), t_content, m_BonusStyle);
-			GUIStyle tgs = m_Skin.GetStyle("BonusText");
-			tgs.normal.textColor = Color.black;
-			CUICommon.DrawLabel(new Rect(m_BonusTextRect.x + 10 + 2, m_BonusTextRect.y + 20 + 2, 64, 64), n_content, tgs);
+			GUIStyle textStyle = m_Skin.GetStyle("BonusText");
+			textStyle.normal.textColor = Color.black;
+			CUICommon.DrawLabel(new Rect(m_BonusTextRect.x + 10 + 2, m_BonusTextRect.y + 20 + 2, 64, 64), n_content, textStyle);
 
 			m_BonusStyle.normal.textColor = Color.cyan;
 			CUICommon.DrawLabel(new Rect(m_BonusRect.x + 10, m_BonusRect.y + 20, 64, 64), t_content, m_BonusStyle);
-			tgs.normal.textColor = Color.cyan;
-			CUICommon.DrawLabel(new Rect(m_BonusTextRect.x + 10, m_BonusTextRect.y + 20, 64, 64), n_content, tgs);
+			textStyle.normal.textColor = Color.cyan;
+			CUICommon.DrawLabel(new Rect(m_BonusTextRect.x + 10, m_BonusTextRect.y + 20, 64, 64), n_content, textStyle);
 
 		}
 	}
