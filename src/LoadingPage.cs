@@ -56,8 +56,8 @@ public class LoadingPage : MonoBehaviour {
 
         // The frame is scaled 1.2x and anchored to the bottom-right of a 1024x768 layout with
         // margins of 10 and 15. Example: a 100x50 frame gives a 120x60 rect at 894, 693.
-        m_rLoadingAnime.x = 1024 - (m_vLoadingAnime[0].width * 1.2f) - 10;
-        m_rLoadingAnime.y = 768 - (m_vLoadingAnime[0].height * 1.2f) - 15;
+        m_rLoadingAnime.x = CUICommon.BaseX - (m_vLoadingAnime[0].width * 1.2f) - 10;
+        m_rLoadingAnime.y = CUICommon.BaseY - (m_vLoadingAnime[0].height * 1.2f) - 15;
         m_rLoadingAnime.width = m_vLoadingAnime[0].width * 1.2f;
         m_rLoadingAnime.height = m_vLoadingAnime[0].height * 1.2f;
         m_rLoadingAnime = CUICommon.NearScreen(m_rLoadingAnime);
@@ -95,13 +95,6 @@ public class LoadingPage : MonoBehaviour {
 
     void RunMadsAdRule()
     {
-        string ScreenRequest = string.Empty;
-        string ScreenAttachment = string.Empty;
-        string PlayerBuy = string.Empty;
-        string PlayerBuyType = string.Empty;
-        string PlayerCurdiamond = string.Empty;
-        string PlayerCurGold = string.Empty;
-
         string page = MPlayerPrefab.GetString("FromPage", string.Empty);
         Debug.Log("LoadingPage=> FromPage " + page + " NextPage " + sNextPage);
         // Each rule checks an exact (from, next) pair. The pairs are all distinct, so at most one
@@ -109,44 +102,37 @@ public class LoadingPage : MonoBehaviour {
         if (page == "LogoPage" && sNextPage == "MainPage")
         {
             Debug.Log("LoadingPage=> from LogoPage to MainPage, display ZONE_START_HALFPAGE");
-            EUAdPlayer.ADZONE zone = EUAdPlayer.ADZONE.ZONE_START_HALFPAGE;
-            EUAdPlayer.DisplayAdOverlay(zone);
+            EUAdPlayer.DisplayAdOverlay(EUAdPlayer.ADZONE.ZONE_START_HALFPAGE);
         }
         if (page == "MainPage" && sNextPage == "ShopPage")
         {
             Debug.Log("LoadingPage=> from MainPage to ShopPage, display ZONE_TOSTORE_HALFPAGE");
-            EUAdPlayer.ADZONE zone = EUAdPlayer.ADZONE.ZONE_TOSTORE_HALFPAGE;
-            EUAdPlayer.DisplayAdOverlay(zone);
+            EUAdPlayer.DisplayAdOverlay(EUAdPlayer.ADZONE.ZONE_TOSTORE_HALFPAGE);
         }
         if (page == "ShopPage" && sNextPage == "MainPage")
         {
             Debug.Log("LoadingPage=> from ShopPage to MainPage, display ZONE_STOREHALF_HALFPAGE");
-            EUAdPlayer.ADZONE zone = EUAdPlayer.ADZONE.ZONE_STOREHALF_HALFPAGE;
-            EUAdPlayer.DisplayAdOverlay(zone);
+            EUAdPlayer.DisplayAdOverlay(EUAdPlayer.ADZONE.ZONE_STOREHALF_HALFPAGE);
         }
         if (page == "AchievementViewPage" && sNextPage == "MainPage")
         {
             Debug.Log("LoadingPage=> from AchievementViewPage to MainPage, display ZONE_FRIENDACHIEVEHALFPAGE_HALFPAGE");
-            EUAdPlayer.ADZONE zone = EUAdPlayer.ADZONE.ZONE_FRIENDACHIEVEHALFPAGE_HALFPAGE;
-            EUAdPlayer.DisplayAdOverlay(zone);
+            EUAdPlayer.DisplayAdOverlay(EUAdPlayer.ADZONE.ZONE_FRIENDACHIEVEHALFPAGE_HALFPAGE);
         }
         if (page == "FriendPage" && sNextPage == "MainPage")
         {
             Debug.Log("LoadingPage=> from FriendPage to MainPage, display ZONE_FRIENDACHIEVEHALFPAGE_HALFPAGE");
-            EUAdPlayer.ADZONE zone = EUAdPlayer.ADZONE.ZONE_FRIENDACHIEVEHALFPAGE_HALFPAGE;
-            EUAdPlayer.DisplayAdOverlay(zone);
+            EUAdPlayer.DisplayAdOverlay(EUAdPlayer.ADZONE.ZONE_FRIENDACHIEVEHALFPAGE_HALFPAGE);
         }
         if (page == "MainPage" && sNextPage == "Fighting_01")
         {
             Debug.Log("LoadingPage=> from MainPage to Fighting_01, display ZONE_GAME_HALFPAGE");
-            EUAdPlayer.ADZONE zone = EUAdPlayer.ADZONE.ZONE_GAME_HALFPAGE;
-            EUAdPlayer.DisplayAdOverlay(zone);
+            EUAdPlayer.DisplayAdOverlay(EUAdPlayer.ADZONE.ZONE_GAME_HALFPAGE);
         }
         if (page == "Fighting_01" && sNextPage == "ShopPage")
         {
             Debug.Log("LoadingPage=> from Fighting_01 to ShopPage, display ZONE_STOREHALF_HALFPAGE");
-            EUAdPlayer.ADZONE zone = EUAdPlayer.ADZONE.ZONE_STOREHALF_HALFPAGE;
-            EUAdPlayer.DisplayAdOverlay(zone);
+            EUAdPlayer.DisplayAdOverlay(EUAdPlayer.ADZONE.ZONE_STOREHALF_HALFPAGE);
         }
     }
 	
@@ -160,7 +146,7 @@ public class LoadingPage : MonoBehaviour {
 	// 0.0333 s.
 	m_fAnimeTimer =0.0333f;
 	// Wraps back to frame 0 after the last texture.
-	if(++m_iCurrentTexture==(int)m_vLoadingAnime.Length)m_iCurrentTexture=0;
+	if(++m_iCurrentTexture==m_vLoadingAnime.Length)m_iCurrentTexture=0;
 	}
 	
 		// The animation frame above keeps advancing after loading has started, so the spinner
