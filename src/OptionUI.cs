@@ -433,7 +433,6 @@ public class OptionUI : MonoBehaviour
         if (result == 1)
         {
             MPlayerPrefab.Save();
-            string sName = MPlayerPrefab.GetStringUnique("CurrentPlayer", string.Empty);
             ServerInterface.iCloudSaveGame(MPlayerPrefab.GetKeyList());
         }
     }
@@ -701,8 +700,7 @@ public class OptionUI : MonoBehaviour
         {
             Debug.Log("OptionUI=> From About to OptionPage, display ZONE_OPTIONPAGE_OVERLAY");
             // open OptionPage_OVERLAY when display OptionPage
-            EUAdPlayer.ADZONE eAdZone = EUAdPlayer.ADZONE.ZONE_OPTIONPAGE_OVERLAY;
-            EUAdPlayer.DisplayAdOverlay(eAdZone);
+            EUAdPlayer.DisplayAdOverlay(EUAdPlayer.ADZONE.ZONE_OPTIONPAGE_OVERLAY);
         }
     }
 }
