@@ -149,11 +149,7 @@ public class EUAdPlayer {
 #if !UNITY_EDITOR && UNITY_IPHONE
 		DisplayAdInlineIOS(iPadZone[zone].Zone, iPadZone[zone].Secret, iPhoneZone[zone].Zone, iPhoneZone[zone].Secret, x, y);
 #else
-		string android_zone = AndroidZone[zone].Zone;
-		string android_secret = AndroidZone[zone].Secret;
-
-		
-		DisplayAdInlineAndroid(android_zone, android_secret, x, y, Screen.width, Screen.height);
+		DisplayAdInlineAndroid(AndroidZone[zone].Zone, AndroidZone[zone].Secret, x, y, Screen.width, Screen.height);
 #endif
 		
 	}
@@ -167,10 +163,7 @@ public class EUAdPlayer {
 #if !UNITY_EDITOR && UNITY_IPHONE
 		DisplayAdOverlayIOS(iPadZone[zone].Zone, iPadZone[zone].Secret, iPhoneZone[zone].Zone, iPhoneZone[zone].Secret);
 #else
-		string android_zone = AndroidZone[zone].Zone;
-		string android_secret = AndroidZone[zone].Secret;
-		
-		DisplayAdOverlayAndroid(android_zone, android_secret);
+		DisplayAdOverlayAndroid(AndroidZone[zone].Zone, AndroidZone[zone].Secret);
 #endif
 	}
 	
