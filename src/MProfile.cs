@@ -142,36 +142,33 @@ public class MProfile : MonoBehaviour
 		_AppendSeparator();
 		
 		// Total
-		int iAppendFormat = "SystemInfo.graphicsMemorySize: ".Length; // __AppendFormat__
+		int iColumnWidth = "SystemInfo.graphicsMemorySize: ".Length;
 		// Labels are padded to the longest label so the values line up in the monospaced font.
-		_AppendInfo( "SystemInfo.deviceModel: ".PadRight( iAppendFormat ) + SystemInfo.deviceModel );
-		_AppendInfo( "SystemInfo.processorType: ".PadRight( iAppendFormat )+ SystemInfo.processorType );
-		_AppendInfo( "SystemInfo.processorCount: ".PadRight( iAppendFormat ) + SystemInfo.processorCount );
-		_AppendInfo( "SystemInfo.graphicsMemorySize: ".PadRight( iAppendFormat ) + SystemInfo.graphicsMemorySize + " MB" );
-		_AppendInfo( "SystemInfo.systemMemorySize: ".PadRight( iAppendFormat ) + SystemInfo.systemMemorySize + " MB" );
+		_AppendInfo( "SystemInfo.deviceModel: ".PadRight( iColumnWidth ) + SystemInfo.deviceModel );
+		_AppendInfo( "SystemInfo.processorType: ".PadRight( iColumnWidth )+ SystemInfo.processorType );
+		_AppendInfo( "SystemInfo.processorCount: ".PadRight( iColumnWidth ) + SystemInfo.processorCount );
+		_AppendInfo( "SystemInfo.graphicsMemorySize: ".PadRight( iColumnWidth ) + SystemInfo.graphicsMemorySize + " MB" );
+		_AppendInfo( "SystemInfo.systemMemorySize: ".PadRight( iColumnWidth ) + SystemInfo.systemMemorySize + " MB" );
 
 		// Game Object
 		_AppendSeparator();
 		// FindObjectsOfTypeAll also counts assets and inactive objects. It runs once per interval,
 		// and only while the overlay is active.
-		UnityEngine.Object[] goes = Resources.FindObjectsOfTypeAll( typeof( GameObject ) );
-		UnityEngine.Object[] texs = Resources.FindObjectsOfTypeAll( typeof( Texture ) );
-		UnityEngine.Object[] coms = Resources.FindObjectsOfTypeAll( typeof( Component ) );
-		_AppendInfo( "All: ".PadRight( iAppendFormat ) + Resources.FindObjectsOfTypeAll( typeof( Object ) ).Length );
-		_AppendInfo( "Textures: ".PadRight( iAppendFormat ) + texs.Length );
-		_AppendInfo( "AudioClips: ".PadRight( iAppendFormat ) + Resources.FindObjectsOfTypeAll( typeof( AudioClip ) ).Length );
-		_AppendInfo( "Meshes: ".PadRight( iAppendFormat ) + Resources.FindObjectsOfTypeAll( typeof( Mesh ) ).Length );
-		_AppendInfo( "Materials: ".PadRight( iAppendFormat ) + Resources.FindObjectsOfTypeAll( typeof( Material ) ).Length );
-		_AppendInfo( "GameObjects: ".PadRight( iAppendFormat ) + goes.Length);
-		_AppendInfo( "Components: ".PadRight( iAppendFormat ) + coms.Length);
+		_AppendInfo( "All: ".PadRight( iColumnWidth ) + Resources.FindObjectsOfTypeAll( typeof( Object ) ).Length );
+		_AppendInfo( "Textures: ".PadRight( iColumnWidth ) + Resources.FindObjectsOfTypeAll( typeof( Texture ) ).Length );
+		_AppendInfo( "AudioClips: ".PadRight( iColumnWidth ) + Resources.FindObjectsOfTypeAll( typeof( AudioClip ) ).Length );
+		_AppendInfo( "Meshes: ".PadRight( iColumnWidth ) + Resources.FindObjectsOfTypeAll( typeof( Mesh ) ).Length );
+		_AppendInfo( "Materials: ".PadRight( iColumnWidth ) + Resources.FindObjectsOfTypeAll( typeof( Material ) ).Length );
+		_AppendInfo( "GameObjects: ".PadRight( iColumnWidth ) + Resources.FindObjectsOfTypeAll( typeof( GameObject ) ).Length );
+		_AppendInfo( "Components: ".PadRight( iColumnWidth ) + Resources.FindObjectsOfTypeAll( typeof( Component ) ).Length );
 		
 		// Memory
 		_AppendSeparator();
-		iAppendFormat = "Profiler.usedHeapSize: ".Length; // __AppendFormat__
+		iColumnWidth = "Profiler.usedHeapSize: ".Length;
 		System.Diagnostics.Process process = System.Diagnostics.Process.GetCurrentProcess();
-		_AppendInfo( "PrivateMemorySize64: ".PadRight( iAppendFormat ) + _MemorySizeToString( process.PrivateMemorySize64 ) );
-		_AppendInfo( "GC.GetTotalMemory: ".PadRight( iAppendFormat ) + _MemorySizeToString( System.GC.GetTotalMemory( false ) ) );
-        _AppendInfo("Profiler.usedHeapSize: ".PadRight(iAppendFormat) + _MemorySizeToString(Profiler.usedHeapSize));
+		_AppendInfo( "PrivateMemorySize64: ".PadRight( iColumnWidth ) + _MemorySizeToString( process.PrivateMemorySize64 ) );
+		_AppendInfo( "GC.GetTotalMemory: ".PadRight( iColumnWidth ) + _MemorySizeToString( System.GC.GetTotalMemory( false ) ) );
+        _AppendInfo("Profiler.usedHeapSize: ".PadRight(iColumnWidth) + _MemorySizeToString(Profiler.usedHeapSize));
 
 		// ProfileRecord
 		if( recordings.Count > 0 )
@@ -185,11 +182,11 @@ public class MProfile : MonoBehaviour
 	private void _AppendProfilerRecords()
 	{
 		_AppendSeparator();
-		int iAppendFormat = 10;
-		_AppendInfo( "Total".PadRight( iAppendFormat ) );
-		_ConcatInfo( "MS/frame".PadRight( iAppendFormat ) );
-		_ConcatInfo( "Calls/fra".PadRight( iAppendFormat ) );
-		_ConcatInfo( "MS/call".PadRight( iAppendFormat ) );
+		int iColumnWidth = 10;
+		_AppendInfo( "Total".PadRight( iColumnWidth ) );
+		_ConcatInfo( "MS/frame".PadRight( iColumnWidth ) );
+		_ConcatInfo( "Calls/fra".PadRight( iColumnWidth ) );
+		_ConcatInfo( "MS/call".PadRight( iColumnWidth ) );
 		_ConcatInfo( "Label" );
 		// The most expensive label comes first, by accumulated seconds in descending order.
 		recordingKeys.Sort( delegate( string firstKey, string nextKey )
@@ -213,10 +210,10 @@ public class MProfile : MonoBehaviour
 			float fMSecPerFrame = fMSec / m_iFrames;
 			float fMSecPerCall = fMSec / recording.Count;
 			float fCallsPerFrame = recording.Count / ( float )m_iFrames;
-            _AppendInfo((fPercent.ToString("0.000") + "%").PadRight(iAppendFormat));
-            _ConcatInfo((fMSecPerFrame.ToString("0.000") + "ms").PadRight(iAppendFormat));
-			_ConcatInfo( fCallsPerFrame.ToString( "0.000" ).PadRight( iAppendFormat ) );
-            _ConcatInfo((fMSecPerCall.ToString("0.0000") + "ms").PadRight(iAppendFormat));
+            _AppendInfo((fPercent.ToString("0.000") + "%").PadRight(iColumnWidth));
+            _ConcatInfo((fMSecPerFrame.ToString("0.000") + "ms").PadRight(iColumnWidth));
+			_ConcatInfo( fCallsPerFrame.ToString( "0.000" ).PadRight( iColumnWidth ) );
+            _ConcatInfo((fMSecPerCall.ToString("0.0000") + "ms").PadRight(iColumnWidth));
 			_ConcatInfo( recording.id );
 			// The reset makes each line cover only the latest interval.
 			recording.Reset();
@@ -233,26 +230,26 @@ public class MProfile : MonoBehaviour
 	{
 		_AppendSeparator();
 		
-		int iAppendFormat = "RenderTargetFormat ARGB1555: ".Length; // __AppendFormat__
-		_AppendInfo( "graphicsMemorySize:".PadRight( iAppendFormat ) + SystemInfo.graphicsMemorySize );
-		_AppendInfo( "graphicsDeviceName:".PadRight( iAppendFormat ) + SystemInfo.graphicsDeviceName );
-		_AppendInfo( "graphicsDeviceVendor:".PadRight( iAppendFormat ) + SystemInfo.graphicsDeviceVendor );
-		_AppendInfo( "graphicsDeviceID:".PadRight( iAppendFormat ) + SystemInfo.graphicsDeviceID );
-		_AppendInfo( "graphicsDeviceVendorID:".PadRight( iAppendFormat ) + SystemInfo.graphicsDeviceVendorID );
-		_AppendInfo( "graphicsDeviceVersion:".PadRight( iAppendFormat ) + SystemInfo.graphicsDeviceVersion );
-		_AppendInfo( "graphicsShaderLevel:".PadRight( iAppendFormat ) + SystemInfo.graphicsShaderLevel );
-		_AppendInfo( "graphicsPixelFillrate:".PadRight( iAppendFormat ) + SystemInfo.graphicsPixelFillrate );
-		_AppendInfo( "supportsShadows:".PadRight( iAppendFormat ) + SystemInfo.supportsShadows );
-		_AppendInfo( "supportsRenderTextures:".PadRight( iAppendFormat ) + SystemInfo.supportsRenderTextures );
-		_AppendInfo( "supportsImageEffects:".PadRight( iAppendFormat ) + SystemInfo.supportsImageEffects );
-		_AppendInfo( "supportsVertexPrograms:".PadRight( iAppendFormat ) + SystemInfo.supportsVertexPrograms );
-		_AppendInfo( "RenderTargetFormat ARGB1555:".PadRight( iAppendFormat ) + SystemInfo.SupportsRenderTextureFormat( RenderTextureFormat.ARGB1555 ) );
-		_AppendInfo( "RenderTargetFormat ARGB32:".PadRight( iAppendFormat ) + SystemInfo.SupportsRenderTextureFormat( RenderTextureFormat.ARGB32 ) );
-		_AppendInfo( "RenderTargetFormat ARGB4444:".PadRight( iAppendFormat ) + SystemInfo.SupportsRenderTextureFormat( RenderTextureFormat.ARGB4444 ) );
-		_AppendInfo( "RenderTargetFormat ARGBHalf:".PadRight( iAppendFormat ) + SystemInfo.SupportsRenderTextureFormat( RenderTextureFormat.ARGBHalf ) );
-		_AppendInfo( "RenderTargetFormat Default:".PadRight( iAppendFormat ) + SystemInfo.SupportsRenderTextureFormat( RenderTextureFormat.Default ) );
-		_AppendInfo( "RenderTargetFormat Depth:".PadRight( iAppendFormat ) + SystemInfo.SupportsRenderTextureFormat( RenderTextureFormat.Depth ) );
-		_AppendInfo( "RenderTargetFormat RGB565:".PadRight( iAppendFormat ) + SystemInfo.SupportsRenderTextureFormat( RenderTextureFormat.RGB565 ) );
+		int iColumnWidth = "RenderTargetFormat ARGB1555: ".Length;
+		_AppendInfo( "graphicsMemorySize:".PadRight( iColumnWidth ) + SystemInfo.graphicsMemorySize );
+		_AppendInfo( "graphicsDeviceName:".PadRight( iColumnWidth ) + SystemInfo.graphicsDeviceName );
+		_AppendInfo( "graphicsDeviceVendor:".PadRight( iColumnWidth ) + SystemInfo.graphicsDeviceVendor );
+		_AppendInfo( "graphicsDeviceID:".PadRight( iColumnWidth ) + SystemInfo.graphicsDeviceID );
+		_AppendInfo( "graphicsDeviceVendorID:".PadRight( iColumnWidth ) + SystemInfo.graphicsDeviceVendorID );
+		_AppendInfo( "graphicsDeviceVersion:".PadRight( iColumnWidth ) + SystemInfo.graphicsDeviceVersion );
+		_AppendInfo( "graphicsShaderLevel:".PadRight( iColumnWidth ) + SystemInfo.graphicsShaderLevel );
+		_AppendInfo( "graphicsPixelFillrate:".PadRight( iColumnWidth ) + SystemInfo.graphicsPixelFillrate );
+		_AppendInfo( "supportsShadows:".PadRight( iColumnWidth ) + SystemInfo.supportsShadows );
+		_AppendInfo( "supportsRenderTextures:".PadRight( iColumnWidth ) + SystemInfo.supportsRenderTextures );
+		_AppendInfo( "supportsImageEffects:".PadRight( iColumnWidth ) + SystemInfo.supportsImageEffects );
+		_AppendInfo( "supportsVertexPrograms:".PadRight( iColumnWidth ) + SystemInfo.supportsVertexPrograms );
+		_AppendInfo( "RenderTargetFormat ARGB1555:".PadRight( iColumnWidth ) + SystemInfo.SupportsRenderTextureFormat( RenderTextureFormat.ARGB1555 ) );
+		_AppendInfo( "RenderTargetFormat ARGB32:".PadRight( iColumnWidth ) + SystemInfo.SupportsRenderTextureFormat( RenderTextureFormat.ARGB32 ) );
+		_AppendInfo( "RenderTargetFormat ARGB4444:".PadRight( iColumnWidth ) + SystemInfo.SupportsRenderTextureFormat( RenderTextureFormat.ARGB4444 ) );
+		_AppendInfo( "RenderTargetFormat ARGBHalf:".PadRight( iColumnWidth ) + SystemInfo.SupportsRenderTextureFormat( RenderTextureFormat.ARGBHalf ) );
+		_AppendInfo( "RenderTargetFormat Default:".PadRight( iColumnWidth ) + SystemInfo.SupportsRenderTextureFormat( RenderTextureFormat.Default ) );
+		_AppendInfo( "RenderTargetFormat Depth:".PadRight( iColumnWidth ) + SystemInfo.SupportsRenderTextureFormat( RenderTextureFormat.Depth ) );
+		_AppendInfo( "RenderTargetFormat RGB565:".PadRight( iColumnWidth ) + SystemInfo.SupportsRenderTextureFormat( RenderTextureFormat.RGB565 ) );
 	}
 
 	private bool m_bBtnPressed = false;
