@@ -1073,43 +1073,43 @@ public class CommonData
         {
             case OPERATOR.OPERATOR_GENERAL:
                 LoadTable(m_pStoreTableUN, OperatorString() + "/store_table");
-                m_pStoreTableUN.ComputerOrderCount();
+                m_pStoreTableUN.ComputeOrderCount();
                 break;
             case OPERATOR.OPERATOR_EU:
                 LoadTable(m_pStoreTableEU, OperatorString() + "/store_table_EU");
-                m_pStoreTableEU.ComputerOrderCount();
+                m_pStoreTableEU.ComputeOrderCount();
                 break;
             case OPERATOR.OPERATOR_JP:
                 LoadTable(m_pStoreTableJP, OperatorString() + "/store_table_JP_iOS");
-                m_pStoreTableJP.ComputerOrderCount();
+                m_pStoreTableJP.ComputeOrderCount();
                 break;
             case OPERATOR.OPERATOR_KR:
                 LoadTable(m_pStoreTableKR, OperatorString() + "/store_table_KR");
-                m_pStoreTableKR.ComputerOrderCount();
+                m_pStoreTableKR.ComputeOrderCount();
                 break;
             case OPERATOR.OPERATOR_TW:
                 LoadTable(m_pStoreTableTW, OperatorString() + "/store_table_TW");
-                m_pStoreTableTW.ComputerOrderCount();
+                m_pStoreTableTW.ComputeOrderCount();
                 break;
             case OPERATOR.OPERATOR_WO:
                 LoadTable(m_pStoreTableWO, OperatorString() + "/store_table_WO");
-                m_pStoreTableWO.ComputerOrderCount();
+                m_pStoreTableWO.ComputeOrderCount();
                 break;
 		    case OPERATOR.OPERATOR_TW_TWM:
 		        LoadTable(m_pStoreTableTWM, OperatorString() + "/store_table_TWM");
-		        m_pStoreTableTWM.ComputerOrderCount();
+		        m_pStoreTableTWM.ComputeOrderCount();
 		        break;
 			case OPERATOR.OPERATOR_IS:
 				LoadTable(m_pStoreTableIS, OperatorString() + "/store_table_IS");
-				m_pStoreTableIS.ComputerOrderCount();
+				m_pStoreTableIS.ComputeOrderCount();
 				break;
 			case OPERATOR.OPERATOR_TW_CHT:
 				LoadTable(m_pStoreTableCHT, OperatorString() + "/store_table_CHT");
-				m_pStoreTableCHT.ComputerOrderCount();
+				m_pStoreTableCHT.ComputeOrderCount();
 				break;
 			case OPERATOR.OPERATOR_INC:
 				LoadTable(m_pStoreTableINC, OperatorString() + "/store_table_INC");
-				m_pStoreTableINC.ComputerOrderCount();
+				m_pStoreTableINC.ComputeOrderCount();
 				break;
         }
     }

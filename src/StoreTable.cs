@@ -23,7 +23,7 @@ public class StoreTable : GUtTableLoader
 	}
 
 	/// <summary>Counts the items of each type, the order of a shop tab.</summary>
-	public void ComputerOrderCount()
+	public void ComputeOrderCount()
 	{
 		m_mapOrderCount.Clear();
 		foreach( StoreTableEntry entry in m_mapEntry.Values )
