@@ -20,6 +20,7 @@ public class CUICheckDialog : MonoBehaviour
 	bool m_bVisible = false;
 	int m_iButtonPosType = 0;
 	bool m_bDynamicFont = false;
+	static Texture m_tBackground = null;
 
 	/// <summary>The component T on the surviving dialog object, made on first use.</summary>
 	public static T GetDialog<T>() where T : MonoBehaviour
@@ -101,7 +102,11 @@ public class CUICheckDialog : MonoBehaviour
 	public static int DrawDialog( string title, string msg, string[] buttons, int iPosType, bool bDynamicFont )
 	{
 		GUI.matrix = CUICommon.GUIMatrix;
-		CUICommon.DrawTexture( (Texture)Resources.Load( "Common/alpha_60", typeof( Texture ) ), 212.0f, 184.0f, 600.0f, 400.0f );
+		if( !m_tBackground )
+		{
+			m_tBackground = (Texture)Resources.Load( "Common/alpha_60", typeof( Texture ) );
+		}
+		CUICommon.DrawTexture( m_tBackground, 212.0f, 184.0f, 600.0f, 400.0f );
 		if( !string.IsNullOrEmpty( title ) )
 		{
 			GUI.Label( new Rect( 232.0f, 199.0f, 560.0f, 50.0f ), title );
